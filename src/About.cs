@@ -4,8 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
 using System.Reflection;
-using OpenNETCF.IO.Serial;
-using OpenNETCF.Net.Ftp;
 using OpenNETCF.IO;
 using OpenNETCF.ComponentModel;
 using Mitetia.ui;

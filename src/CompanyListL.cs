@@ -144,4 +144,5 @@ namespace Mitetia
 
         }
     }
+    public class CompanyList : CompanyListL { }
 }

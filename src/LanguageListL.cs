@@ -70,4 +70,5 @@ namespace Mitetia
             this.Close();
         }
     }
+    public class LanguageList : LanguageListL { }
 }

@@ -185,4 +185,5 @@ namespace Mitetia
             this.Close();
         }
     }
+    public class LanguageMenuListL : LanguageMenuList { }
 }

@@ -331,4 +331,5 @@ namespace Mitetia {
 			this.ResumeLayout(false);
 		}
 	}
+	public class MarsListL : MarsList { }
 }

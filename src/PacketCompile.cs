@@ -43,7 +43,7 @@ namespace Mitetia
             string companystr = data.Company.getInstance().getCompanyName(packet_.Company);
             this.Text = Locale.get("label_screen_packetcompile") + " -> " + companystr;
             this.labelnote.Text = Locale.get("label_compile_note");
-            this.labelnumber.Text = Locale.get("label_compile_info", companystr);
+            this.labelnumber.Text = Locale.get("label_compile_info", new string[] { companystr });
             // This is only the default; switchCompany overrides it for most carriers before the
             // placeholder is applied below.
             hintNumber = Locale.get("hint_compile_number");

@@ -12,11 +12,9 @@ using System.IO;
 using System.Threading;
 using OpenNETCF.ComponentModel;
 using mirabyte.Mobile.TouchControls;
-using Mitetia.ws;
 using Mitetia.ui;
 using System.Reflection;
 using Mitetia.http;
-using Mitetia.i18n;
 using OpenNETCF.WindowsCE;
 using SmartMad;
 using System.Net.Sockets;
@@ -467,10 +465,10 @@ namespace Mitetia
             // with a notice, because a batch run cannot ask the user for each code.
             if (packets[pointer].Status != 204 && !Company.needValidate(packets[pointer].Company))
             {
-                Area area = Area.lan();
+                int area = Area.lan();
                 // The request is tagged with synPointer, which is the same value as pointer on
                 // every call made from this class.
-                IList paramArray = QueryHelper.getParams(area, packets[pointer].Company, packets[pointer].Number, packets[pointer].Params, packets[pointer].RsId, packets[pointer].LoadEvent, true, synPointer);
+                string[] paramArray = QueryHelper.getParams(area, packets[pointer].Company, packets[pointer].Number, packets[pointer].Params, packets[pointer].RsId, packets[pointer].LoadEvent, true, synPointer);
                 
                 postData = QueryHelper.postData(paramArray);
                 // The loading dialog is opened only on the first step of the walk (the last
@@ -537,8 +535,8 @@ namespace Mitetia
             }
             else
             {
-                Area area = Area.lan();
-                IList paramArray = QueryHelper.getParams(area, packet.Company, packet.Number, packet.Params, packet.RsId, packet.LoadEvent, false, 0);
+                int area = Area.lan();
+                string[] paramArray = QueryHelper.getParams(area, packet.Company, packet.Number, packet.Params, packet.RsId, packet.LoadEvent, false, 0);
 
                 postData = QueryHelper.postData(paramArray);
                 if (!Config.getInstance().Lowmemory)
@@ -573,7 +571,7 @@ namespace Mitetia
             string P3 = validations.P3;
 
             string[] Params = QueryHelper.append(packet.Params, new string[] { codefromuser, Sesssion, P0, P1, P2, P3 });
-            Area area = Area.lan();
+            int area = Area.lan();
             postData = QueryHelper.postData(QueryHelper.getParams(area, packet.Company, packet.Number, Params, packet.RsId, packet.LoadEvent, false, 0));
             if (!Config.getInstance().Lowmemory)
             {

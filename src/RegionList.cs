@@ -1,4 +1,4 @@
-using System; using System.Collections.Generic; using System.Text; using System.Windows.Forms; using mirabyte.Mobile.TouchControls;using Mitetia.data;using System.Drawing;using System.Threading;using Mitetia.utils;using OpenNETCF.Net;using OpenNETCF.WindowsCE;using OpenNETCF.WindowsCE.Forms;using OpenNETCF.WindowsMobile; namespace Mitetia {
+using System; using System.Collections.Generic; using System.Text; using System.Windows.Forms; using mirabyte.Mobile.TouchControls;using Mitetia.data;using System.Drawing;using System.Threading;using Mitetia.utils;using OpenNETCF.Net;using OpenNETCF.WindowsCE;using OpenNETCF.WindowsMobile; namespace Mitetia {
 	/// <summary>
 	/// List view of area.
 	/// </summary>
@@ -136,4 +136,5 @@ using System; using System.Collections.Generic; using System.Text; using System.
 		}
 
 	}
+	public class RegionListL : RegionList { }
 }

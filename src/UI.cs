@@ -1,6 +1,5 @@
 using OpenNETCF.WindowsCE;
 using Mitetia.ui;
-using com.mirabyte.mobile.touchcontrols;
 using Mitetia.data;
 using Mitetia.utils;
 

@@ -133,7 +133,7 @@ namespace Mitetia.db
             + KEY_TEL + " text default '');";
 
 
-        private static String connString = "Data Source=" + F.getAppPath() + "\\" + DATABASE_NAME;
+        private static String connString = "Data Source=" + F.getAppPath() + System.IO.Path.DirectorySeparatorChar + DATABASE_NAME;
 
         //DB CHECK
         public static String DB_CHECK = "SELECT " + KEY_ROWID + " FROM " + DATABASE_TABLE;

@@ -22,9 +22,9 @@ namespace Mitetia.utils
         public static string getAppPath() {
             string path = Assembly.GetExecutingAssembly().GetName().CodeBase;
             string str = Path.GetDirectoryName(path);
-            // Taking the directory of the CodeBase URI leaves a "file:\" prefix, which is stripped
-            // to give a plain path.
-            str = str.Replace("file:\\", "");
+            // Taking the directory of the CodeBase URI leaves a "file:\" prefix ("file:" on a
+            // desktop host), which is stripped to give a plain path.
+            str = str.Replace("file:\\", "").Replace("file:", "");
 
             return str;
         }

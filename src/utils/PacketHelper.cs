@@ -408,7 +408,7 @@ namespace Mitetia.utils
                         for (int j = 0, size2 = packets.Length; j < size2; j++)
                         {
                             if (newpackets[i].Company == packets[j].Company &&
-                                newpackets[i].Number.equalsIgnoreCase(packets[j].Number))
+                                F.equalsIgnoreCase(newpackets[i].Number, packets[j].Number))
                             {
                                 //중복되면 추가하지 않음
                                 flag = false;

@@ -1,0 +1,20 @@
+// Stand-in for SystemSettings and WinCEPlatform of the Compact Framework's device assembly
+// Microsoft.WindowsCE.Forms: the kind of device the program runs on. This host is neither a
+// Pocket PC nor a Smartphone.
+namespace Microsoft.WindowsCE.Forms
+{
+    public enum WinCEPlatform
+    {
+        WinCEGeneric,
+        PocketPC,
+        Smartphone
+    }
+
+    public static class SystemSettings
+    {
+        public static WinCEPlatform Platform
+        {
+            get { return WinCEPlatform.WinCEGeneric; }
+        }
+    }
+}

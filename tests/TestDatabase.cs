@@ -1,0 +1,28 @@
+using System.IO;
+using Mitetia.db;
+using Mitetia.utils;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Mitetia.Tests
+{
+    /// <summary>
+    /// Gives each test a new dallavex.db beside Mitetia.exe, as on a first start.
+    /// </summary>
+    static class TestDatabase
+    {
+        public static string Path
+        {
+            get { return System.IO.Path.Combine(F.getAppPath(), "dallavex.db"); }
+        }
+
+        public static void Reset()
+        {
+            PacketsDbAdapter.Instance.close();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            File.Delete(Path);
+            Mitetia.data.Config.getInstance().setConfig(new Mitetia.data.Config());
+        }
+    }
+}
