@@ -15,6 +15,9 @@ namespace Mitetia.ui
         {
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.Manual;
+            // As on the Compact Framework, the window exists from construction on: a subclass may
+            // start a worker that calls Invoke before the dialog is shown.
+            this.CreateHandle();
         }
 
         protected override void OnLoad(EventArgs e)

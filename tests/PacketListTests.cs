@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Forms;
+using Mitetia.data;
+using Mitetia.db;
+using Xunit;
+
+namespace Mitetia.Tests
+{
+    public class PacketListTests
+    {
+        [Fact]
+        public void StartShowsTheEmptyListAndQuitClosesTheDatabase()
+        {
+            TestDatabase.Reset();
+            PacketList main = new PacketList();
+            UI.packetlist = main;
+            main.Show();
+            Dialogs.Pump(300);
+            Assert.True(main.Enabled);
+            Assert.Empty(PacketList.packets);
+            Assert.Equal("Quit", main.Menu.MenuItems[1].Text);
+            Assert.Equal("en-US", Config.getInstance().Menu);
+
+            var texts = Dialogs.Answer(DialogResult.Yes, delegate { Dialogs.Call(main, "menuItemQuit_Click", main, EventArgs.Empty); });
+            Assert.Single(texts);
+            Assert.Null(typeof(PacketsDbAdapter).GetField("conn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
+            main.Dispose();
+        }
+    }
+}
