@@ -35,7 +35,9 @@ namespace mirabyte.Mobile.TouchControls
                     manager = new ResourceManager(baseName, assembly);
                     managers[managerId] = manager;
                 }
-                image = manager.GetObject(name.Substring(dot + 1)) as Image;
+                object entry = manager.GetObject(name.Substring(dot + 1));
+                byte[] bytes = entry as byte[];
+                image = bytes != null ? Image.FromStream(new System.IO.MemoryStream(bytes)) : entry as Image;
             }
             catch (Exception)
             {

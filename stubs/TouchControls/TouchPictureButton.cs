@@ -89,6 +89,7 @@ namespace mirabyte.Mobile.TouchControls
                     g.DrawString(Text, Font, brush, inner, format);
                 }
             }
+            ControlPaint.DrawBorder(g, ClientRectangle, SystemColors.ControlDark, ButtonBorderStyle.Solid);
             if (pressed)
             {
                 using (SolidBrush shade = new SolidBrush(Color.FromArgb(64, Color.Black)))
