@@ -863,15 +863,15 @@ namespace Mitetia
         #region require implementation(Toolbar)
         private void buttonSort_Click(object sender, EventArgs e) {
             // Cycles through the six orders, 0 to 5, wrapping back to 0, and saves the choice.
-            // While the search bar is open, the current search result is redrawn rather than the
-            // full list being reloaded.
+            // While the search bar is open, the search is run again in the new order, so only its
+            // result is reordered rather than the full list being reloaded.
             sort++;
             if (sort > PacketList.SORT_NOTEDESC) sort = PacketList.SORT_DATEASC;
             Config.getInstance().SortType = sort;
             ConfigHelper.updateConfig(Config.getInstance());
             if (searchbar.Visible)
             {
-                fillList(true);
+                search(searchbar.TextBoxText);
             }
             else {
                 fillList(false);
@@ -909,7 +909,6 @@ namespace Mitetia
                 {
                     limit = Config.LIMIT_PACKET_COUNT;
                 }
-                searchbar.TextBoxText = "";
                 packets = PacketHelper.searchPacketList(limit, keyword, PacketList.sort);
                 fillList(true);
             }

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using mirabyte.Mobile.TouchControls;
+using Mitetia.data;
+using Mitetia.utils;
+using Xunit;
+
+namespace Mitetia.Tests
+{
+    /// <summary>
+    /// The main list and the parcel menu: edit, check in browser, delete, sort, search, switch
+    /// region and the parcel limit, each through the screens' own handlers.
+    /// </summary>
+    public class ListJobTests : IClassFixture<TrackingServiceFixture>, IDisposable
+    {
+        private readonly TrackingServiceFixture service;
+
+        public ListJobTests(TrackingServiceFixture fixture)
+        {
+            service = fixture;
+            StopAd(UI.packetlist);
+            TestDatabase.Reset();
+            PacketList.sort = PacketList.SORT_DATEASC;
+            Config.getInstance().FirstTime = false;
+            ConfigHelper.updateConfig(Config.getInstance());
+        }
+
+        public void Dispose()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                form.Dispose();
+            }
+        }
+
+        static Packet Add(int company, string note, string number, int status, string url, params string[] prm)
+        {
+            Packet p = new Packet();
+            p.Company = company;
+            p.Note = note;
+            p.Number = number;
+            p.Status = status;
+            p.NativeUrl = url;
+            p.Params = prm;
+            p.RsId = PacketHelper.addPacket(p);
+            return p;
+        }
+
+        static PacketList Open()
+        {
+            PacketList main = new PacketList();
+            UI.packetlist = main;
+            main.Show();
+            Dialogs.Pump(200);
+            StopAd(main);
+            return main;
+        }
+
+        /// <summary>
+        /// The ad banner's one-second timer is not under test; it must not tick once the list is
+        /// disposed.
+        /// </summary>
+        static void StopAd(PacketList main)
+        {
+            if (main != null && Get(main, "adTimer") != null) ((Timer)Get(main, "adTimer")).Enabled = false;
+        }
+
+        static PacketList Three()
+        {
+            Add(Company.DHL, "Beta", "N1", 201, "");
+            Add(Company.DHL, "Alpha", "N2", 204, "");
+            Add(Company.DHL, "Gamma", "BX3", 200, "");
+            return Open();
+        }
+
+        static MenuList Menu(PacketList main, int row)
+        {
+            MenuList menu = new MenuList();
+            menu.initialize(PacketList.packets[row].Note, PacketList.packets[row]);
+            menu.Owner = main;
+            menu.Show();
+            return menu;
+        }
+
+        static object Get(object o, string name)
+        {
+            for (Type t = o.GetType(); ; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
+                if (f != null) return f.GetValue(o);
+            }
+        }
+
+        static string Notes()
+        {
+            return string.Join(",", PacketList.packets.Select(p => p.Note));
+        }
+
+        [Fact]
+        public void EditShowsTheStoredValuesAndCancelWithChangesSaves()
+        {
+            Packet p = Add(Company.DHL, "Books", "JJD000390007758", 200, "", "1");
+            PacketList main = Open();
+
+            Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 2);
+            PacketCompile edit = UI.compile;
+            Assert.Equal("Books", ((TextBox)Get(edit, "note")).Text);
+            Assert.Equal("JJD000390007758", ((TextBox)Get(edit, "number")).Text);
+            Assert.Equal(1, ((ComboBox)Get(edit, "radiop0")).SelectedIndex);
+            Assert.Empty(Dialogs.Answer(DialogResult.No, delegate { Dialogs.Call(edit, "menuItemCancel_Click", null, EventArgs.Empty); }));
+            Assert.True(edit.IsDisposed);
+
+            Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 2);
+            edit = UI.compile;
+            ((TextBox)Get(edit, "note")).Text = "Books red";
+            ((ComboBox)Get(edit, "radiop0")).SelectedIndex = 0;
+            var texts = Dialogs.Answer(DialogResult.Yes, delegate
+            {
+                Dialogs.Call(edit, "menuItemCancel_Click", null, EventArgs.Empty);
+                Dialogs.Pump(3000);
+            });
+            Assert.Single(texts);
+            Packet stored = PacketHelper.getPacket(p.RsId);
+            Assert.Equal("Books red", stored.Note);
+            Assert.Equal(new[] { "0" }, stored.Params);
+            Assert.Equal("Books red", PacketList.packets[0].Note);
+            Assert.StartsWith("Books red [", ((TouchListBox)Get(main, "list")).Items[0].Text);
+            Assert.Contains("id=JJD000390007758", service.Log);
+        }
+
+        [Fact]
+        public void CheckInBrowserHandsTheUrlToTheBrowserAndWithoutUrlOpensNothing()
+        {
+            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+            string log = Path.Combine(service.DataDir, "browser.log");
+            Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "stubs/browser") + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("BROWSER_LOG", log);
+            Add(Company.DHL, "With", "1", 200, "http://www.tracker.example/track?c=1&id=1");
+            Add(Company.DHL, "Without", "2", 200, "");
+            PacketList main = Open();
+
+            Dialogs.Call(Menu(main, 1), "list_ItemClick", null, 3);
+            Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 3);
+            for (int i = 0; i < 50 && !File.Exists(log); i++) Dialogs.Pump(100);
+            Dialogs.Pump(300);
+            Assert.Equal(new[] { "http://www.tracker.example/track?c=1&id=1" }, File.ReadAllLines(log));
+        }
+
+        [Fact]
+        public void DeleteAndDeleteAllAskFirst()
+        {
+            Add(Company.DHL, "A", "1", 200, "");
+            Add(Company.DHL, "B", "2", 200, "");
+            Add(Company.DHL, "C", "3", 200, "");
+            PacketList main = Open();
+
+            MenuList menu = Menu(main, 1);
+            var texts = Dialogs.Answer(DialogResult.Cancel, delegate { Dialogs.Call(menu, "list_ItemClick", null, 4); });
+            Assert.Contains("\"B\"", texts.Single());
+            Assert.Equal(3, PacketHelper.getPacketsCount());
+            Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(menu, "list_ItemClick", null, 4); });
+            Assert.Equal("A,C", Notes());
+            Assert.Equal(2, PacketHelper.getPacketsCount());
+
+            Assert.Single(Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 5); }));
+            Assert.Empty(PacketList.packets);
+            Assert.Equal(0, PacketHelper.getPacketsCount());
+        }
+
+        [Fact]
+        public void SortCyclesThroughTheSixOrders()
+        {
+            PacketList main = Three();
+            TouchListBox list = (TouchListBox)Get(main, "list");
+
+            string[] orders = { "Gamma,Alpha,Beta", "Gamma,Beta,Alpha", "Alpha,Beta,Gamma", "Alpha,Beta,Gamma", "Gamma,Beta,Alpha", "Beta,Alpha,Gamma" };
+            foreach (string order in orders)
+            {
+                Dialogs.Call(main, "buttonSort_Click", null, EventArgs.Empty);
+                Assert.Equal(order, Notes());
+                Assert.StartsWith(order.Split(',')[0] + " [", list.Items[0].Text);
+            }
+            Assert.Equal(PacketList.SORT_DATEASC, PacketList.sort);
+        }
+
+        [Fact]
+        public void SearchListsMatchesSortReordersThemOnlyAndSearchAgainRestores()
+        {
+            PacketList main = Three();
+            TouchTextBox bar = (TouchTextBox)Get(main, "searchbar");
+
+            Dialogs.Call(main, "buttonSearch_Click", null, EventArgs.Empty);
+            Assert.True(bar.Visible);
+            bar.TextBoxText = "  ";
+            Dialogs.Call(main, "searchbar_ExtraButton1Clicked", null, EventArgs.Empty);
+            Assert.Equal("Beta,Alpha,Gamma", Notes());
+            bar.TextBoxText = "b";
+            Dialogs.Call(main, "searchbar_ExtraButton1Clicked", null, EventArgs.Empty);
+            Assert.Equal("Beta,Gamma", Notes());
+
+            Dialogs.Call(main, "buttonSort_Click", null, EventArgs.Empty);
+            Assert.Equal("Gamma,Beta", Notes());
+            Assert.Equal(2, ((TouchListBox)Get(main, "list")).Items.Count);
+
+            Dialogs.Call(main, "buttonSearch_Click", null, EventArgs.Empty);
+            Assert.False(bar.Visible);
+            Assert.Equal("Gamma,Alpha,Beta", Notes());
+        }
+
+        [Fact]
+        public void SwitchRegionStoresItAndPlusListsItsCarriersOrTheFavourites()
+        {
+            PacketList main = Open();
+            Dialogs.Call(main, "menuItemSwitchArea_Click", null, EventArgs.Empty);
+            Dialogs.Call(UI.regionlist, "list_ItemClick", null, 5);
+            Assert.Equal(Area.CHINA, ConfigHelper.getConfig().PreferArea);
+            Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty);
+            Assert.Equal(Company.getInstance().getCompanyNames(Area.CHINA), ((ListBox)Get(UI.companylist, "list")).Items.Cast<string>());
+
+            MarsList mars = new MarsList();
+            mars.initialize();
+            Dialogs.Call(mars, "list_ItemClick", null, Company.DHL);
+            Dialogs.Call(mars, "list_ItemClick", null, Company.UPS);
+            Dialogs.Call(mars, "menuItemSave_Click", null, EventArgs.Empty);
+            Dialogs.Call(main, "menuItemSwitchArea_Click", null, EventArgs.Empty);
+            Dialogs.Call(UI.regionlist, "list_ItemClick", null, 0);
+            Assert.Equal(Area.MARS, ConfigHelper.getConfig().PreferArea);
+            Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "DHL", "UPS" }, ((ListBox)Get(UI.companylist, "list")).Items.Cast<string>());
+
+            Config.getInstance().Lowmemory = true;
+            Dialogs.Call(main, "menuItemSwitchArea_Click", null, EventArgs.Empty);
+            Assert.True(UI.regionlistl.Visible);
+        }
+
+        [Fact]
+        public void UnregisteredCopyAtTheLimitGetsTheNoticeAndListsAtMostTheLimit()
+        {
+            for (int i = 0; i <= Config.LIMIT_PACKET_COUNT; i++) Add(Company.DHL, "P" + i, "" + i, 200, "");
+            PacketList main = Open();
+            Assert.Equal(Config.LIMIT_PACKET_COUNT, PacketList.packets.Length);
+
+            UI.companylist = null;
+            var texts = Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty); });
+            Assert.Contains("" + Config.LIMIT_PACKET_COUNT, texts.Single());
+            Assert.Null(UI.companylist);
+        }
+    }
+}
