@@ -9,14 +9,18 @@ namespace Mitetia.Tests
     public class PacketListTests
     {
         [Fact]
-        public void StartShowsTheEmptyListAndQuitClosesTheDatabase()
+        public void StartShowsTheEmptyListStartsTheAdAfterOneSecondAndQuitClosesTheDatabase()
         {
             TestDatabase.Reset();
             PacketList main = new PacketList();
             UI.packetlist = main;
             main.Show();
+            uint ads = SmartMad.CSmartMad.m_totalAds;
             Dialogs.Pump(300);
             Assert.True(main.Enabled);
+            Assert.Equal(ads, SmartMad.CSmartMad.m_totalAds);
+            Dialogs.Pump(1000);
+            Assert.Equal(ads + 1, SmartMad.CSmartMad.m_totalAds);
             Assert.Empty(PacketList.packets);
             Assert.Equal("Quit", main.Menu.MenuItems[1].Text);
             Assert.Equal("en-US", Config.getInstance().Menu);
