@@ -154,6 +154,7 @@ namespace Mitetia.Tests
         public void RegisterIsRefusedAndTheLicenceStaysUnregistered()
         {
             TestDatabase.Reset();
+            Locale.init("en-US");
             About about = new About();
             about.initialize();
             about.Show();
@@ -166,7 +167,7 @@ namespace Mitetia.Tests
 
             TextBox code = Field<TextBox>(register, "registercode");
             code.Text = "abc12";
-            Assert.Equal(new[] { "The register code must have 8 characters." }, Tap(DialogResult.OK, register, "btnOk_Click"));
+            Assert.Equal(new[] { "The registration code must have 8 characters." }, Tap(DialogResult.OK, register, "btnOk_Click"));
             code.Text = "abc12345";
             Assert.Equal(new[] { "Register this copy with the code you entered?", "Registration failed." },
                 Tap(DialogResult.Yes, register, "btnOk_Click"));
