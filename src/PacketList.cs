@@ -449,6 +449,18 @@ namespace Mitetia
         /// A negative pointer ends the walk and closes the loading dialog.
         /// </summary>
         public void synchronize(Packet[] packets, int pointer) {
+            // The loading dialog is opened only on the first step of the walk (the last index),
+            // skipped or not, so one dialog covers the whole batch and the end always has one to
+            // close.
+            if (pointer == packets.Length - 1)
+            {
+                if (!Config.getInstance().Lowmemory)
+                {
+                    UI.loading = null;
+                    UI.loading = new Loading();
+                    UI.loading.Show();
+                }
+            }
             if (pointer < 0)
             {
                 if (!Config.getInstance().Lowmemory)
@@ -471,17 +483,6 @@ namespace Mitetia
                 string[] paramArray = QueryHelper.getParams(area, packets[pointer].Company, packets[pointer].Number, packets[pointer].Params, packets[pointer].RsId, packets[pointer].LoadEvent, true, synPointer);
                 
                 postData = QueryHelper.postData(paramArray);
-                // The loading dialog is opened only on the first step of the walk (the last
-                // index), so one dialog covers the whole batch.
-                if (pointer == packets.Length - 1)
-                {
-                    if (!Config.getInstance().Lowmemory)
-                    {
-                        UI.loading = null;
-                        UI.loading = new Loading();
-                        UI.loading.Show();
-                    }
-                }
 
                 m_worker = new BackgroundWorker();
                 m_worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(RunWorkerCompletedProcContinue);
@@ -664,7 +665,7 @@ namespace Mitetia
                         // a fresh timestamp. Otherwise only the last-update time is written.
                         if (PacketHelper.hasNewStatus(localStatus, parseStatus, true, false, false))
                         {
-                            tempPackets[i].LastUpdateTime = DateTime.Now.Ticks;
+                            tempPackets[i].LastUpdateTime = F.currentTimeMillis();
                             tempPackets[i] = Packets.copy(localPacket, tempPackets[i]);
                             PacketHelper.updatePacketInfo(tempPackets[i]);
                             // When the packet is not in the array currently shown (for example

@@ -30,9 +30,8 @@ namespace Mitetia.utils
         }
 
         public static long currentTimeMillis() {
-           // Returns whole seconds since 1970-01-01 in local time. The division truncates, so
-           // 90,500 ms gives 90.
-           return (long)((System.DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds / 1000);
+           // Returns milliseconds since 1970-01-01 in local time.
+           return (long)(System.DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds;
        }
 
 

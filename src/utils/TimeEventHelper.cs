@@ -43,6 +43,9 @@ namespace Mitetia.utils
             {
                 //Interval: 30分钟 1小时 3小时 6小时 12小时 1天
                 this.main = main;
+                // This form is never shown; its handle is made here on the UI thread so the
+                // worker's Invoke has a window to marshal to.
+                CreateHandle();
 
                 PacketList.llTimer = null;
                 PacketList.llTimer = new LargeIntervalTimer();
@@ -174,7 +177,7 @@ namespace Mitetia.utils
                         // argument is whether the status text is unchanged.
                         if (PacketHelper.hasNewStatus(_lastStatus, _status, false, autoUpdateValidating, _packets[i].LastStatus.Equals(p.LastStatus)))
                         {
-                            _packets[i].LastUpdateTime = DateTime.Now.Ticks;
+                            _packets[i].LastUpdateTime = F.currentTimeMillis();
                             // The stored parcel's fields are merged into the parsed one before
                             // saving, so data the reply lacks is kept.
                             _packets[i] = Packets.copy(p, _packets[i]);      //拷贝原有的一些信息
@@ -185,11 +188,11 @@ namespace Mitetia.utils
 
                             // Only an in-range row is patched in place; otherwise the whole list
                             // is rebuilt.
-                            if (pointer >= 0 && pointer < this.packets.Length)
+                            if (pointer >= 0 && pointer < PacketList.packets.Length)
                             {
-                                packets[pointer] = _packets[i];
+                                PacketList.packets[pointer] = _packets[i];
                                 //状态有变化，则立刻修改UI
-                                main.updateInfos(pointer, packets[pointer]);
+                                main.updateInfos(pointer, PacketList.packets[pointer]);
                                 
                             }
                             else
