@@ -14,12 +14,19 @@ namespace Mitetia.Tests
         public static List<string> Answer(DialogResult result, Action action)
         {
             List<string> texts = new List<string>();
+            List<Form> seen = new List<Form>();
+            Notices = new List<string>();
             Timer timer = new Timer();
             timer.Interval = 100;
             timer.Tick += delegate
             {
                 foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
                 {
+                    if (form.GetType().Name == "MessageBoxTimer" && form.Visible && !seen.Contains(form))
+                    {
+                        seen.Add(form);
+                        Notices.Add(form.Controls[0].Text);
+                    }
                     if (form.GetType().Name == "MessageBoxForm" && form.Modal)
                     {
                         FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
@@ -40,6 +47,11 @@ namespace Mitetia.Tests
             }
             return texts;
         }
+
+        /// <summary>
+        /// Texts of the messages that closed themselves (MessageBoxTimer) during the last Answer.
+        /// </summary>
+        public static List<string> Notices = new List<string>();
 
         static IEnumerable<Form> Cast(this FormCollection forms)
         {
