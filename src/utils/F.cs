@@ -30,8 +30,8 @@ namespace Mitetia.utils
         }
 
         public static long currentTimeMillis() {
-           // Returns milliseconds since 1970-01-01 in local time.
-           return (long)(System.DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds;
+           // Milliseconds since 1970-01-01 in local time.
+           return (long)((System.DateTime.Now - new DateTime(1970, 1, 1)).TotalMilliseconds);
        }
 
 
