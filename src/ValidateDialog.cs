@@ -83,8 +83,6 @@ namespace Mitetia
 				this.btnRefresh.Width = 160;
 				this.btnRefresh.Height = 160;
 			}
-			// The worker in refresh() Invokes on this form, which needs its handle before Show.
-			CreateHandle();
 			refresh();
 		}
 		
