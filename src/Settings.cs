@@ -516,7 +516,7 @@ namespace Mitetia
                 updatesound.Text = Config.getInstance().Auto_update_sound;
                 return;
             }
-            if (Config.getInstance().Auto_update)
+            if (this.auto)
             {
                 updatesound.Text = Locale.get("preferences_auto_update_sound_summary_on");
                 return;
