@@ -29,6 +29,13 @@ namespace Mitetia.Tests
             Assert.Single(texts);
             Assert.Null(typeof(PacketsDbAdapter).GetField("conn", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null));
             main.Dispose();
+            // Application.Exit leaves its quit for the next message loop: a short modal window
+            // takes it, so later tests' dialogs stay open.
+            using (Form rest = new Form())
+            {
+                rest.Shown += delegate { rest.Close(); };
+                rest.ShowDialog();
+            }
         }
     }
 }

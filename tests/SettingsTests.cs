@@ -186,12 +186,6 @@ namespace Mitetia.Tests
             };
             pick.Start();
             Dialogs.Call(settings, "updatesound_Click", settings, EventArgs.Empty);
-            if (filter == null)
-            {
-                // Under Mono the quit message that an earlier test's Application.Exit left behind
-                // ends the first modal loop at once (the picker is cancelled): tap again.
-                Dialogs.Call(settings, "updatesound_Click", settings, EventArgs.Empty);
-            }
             pick.Dispose();
             Assert.Equal("*.wav", filter);
             Assert.Equal(sound, Config.getInstance().Auto_update_sound);
