@@ -16,25 +16,6 @@ namespace Mitetia.Tests
         public BackupAboutTests(TrackingServiceFixture service)
         {
             this.service = service;
-            StopAd();
-        }
-
-        /// <summary>
-        /// The main window's one-second ad timer outlives a disposed window (PacketListTests), and
-        /// the ad stand-in is not found beside the shadow-copied Mitetia.exe: no ad in these tests.
-        /// </summary>
-        static void StopAd()
-        {
-            Timer ad = UI.packetlist == null ? null : Field<Timer>(UI.packetlist, "adTimer");
-            if (ad != null)
-            {
-                ad.Enabled = false;
-            }
-        }
-
-        static T Field<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
 
         static Packet P(int company, string note, string number)
@@ -63,9 +44,9 @@ namespace Mitetia.Tests
 
         static System.Collections.Generic.List<string> Login(string user, string password, bool save)
         {
-            Field<TextBox>(UI.dialoglogin, "username").Text = user;
-            Field<TextBox>(UI.dialoglogin, "password").Text = password;
-            Field<CheckBox>(UI.dialoglogin, "issave").Checked = save;
+            Dialogs.Get<TextBox>(UI.dialoglogin, "username").Text = user;
+            Dialogs.Get<TextBox>(UI.dialoglogin, "password").Text = password;
+            Dialogs.Get<CheckBox>(UI.dialoglogin, "issave").Checked = save;
             return Tap(DialogResult.OK, UI.dialoglogin, "btnOkClick");
         }
 
@@ -73,11 +54,7 @@ namespace Mitetia.Tests
         public void UploadThenRestoreAddsTheMissingParcelsToTheMainList()
         {
             TestDatabase.Reset();
-            PacketList main = new PacketList();
-            UI.packetlist = main;
-            main.Show();
-            Dialogs.Pump(300);
-            StopAd();
+            PacketList main = Dialogs.OpenMain();
             PacketHelper.addPacket(P(1, "Gift", "JJD000390007758"));
             PacketHelper.addPacket(P(6, "Shoes", "1Z999AA10123456784"));
             PacketHelper.addPacket(P(3, "Books", "612999AA10NYC"));
@@ -90,7 +67,7 @@ namespace Mitetia.Tests
             Assert.Equal("wrong", ConfigHelper.getConfig().Password);
 
             Dialogs.Call(menu, "upload_Click", menu, EventArgs.Empty);
-            Assert.Equal("tester", Field<TextBox>(UI.dialoglogin, "username").Text);
+            Assert.Equal("tester", Dialogs.Get<TextBox>(UI.dialoglogin, "username").Text);
             Assert.Equal(new[] { "Your parcels have been uploaded." }, Login("tester", "secret", true));
             Assert.Equal("secret", ConfigHelper.getConfig().Password);
 
@@ -136,7 +113,7 @@ namespace Mitetia.Tests
             About about = new About();
             about.initialize();
             about.Show();
-            Label info = Field<Label>(about, "systeminfo");
+            Label info = Dialogs.Get<Label>(about, "systeminfo");
             Assert.EndsWith("3 hours ago", info.Text);
 
             // The stand-in's version.txt holds the program's own version.
@@ -158,14 +135,14 @@ namespace Mitetia.Tests
             About about = new About();
             about.initialize();
             about.Show();
-            Assert.Contains("Unregistered version", Field<Label>(about, "copyright").Text);
+            Assert.Contains("Unregistered version", Dialogs.Get<Label>(about, "copyright").Text);
             Dialogs.Call(about, "btnRegister_Click", about, EventArgs.Empty);
             Register register = UI.register;
-            string machine = Field<TextBox>(register, "machinecode").Text;
+            string machine = Dialogs.Get<TextBox>(register, "machinecode").Text;
             Assert.Matches("^[0-9]{15}$", machine);
             Assert.Matches("^[0-9]+-[0-9]+-([0-9A-F]{2}(:[0-9A-F]{2})*)?$", ControlTapi.GetDeviceString());
 
-            TextBox code = Field<TextBox>(register, "registercode");
+            TextBox code = Dialogs.Get<TextBox>(register, "registercode");
             code.Text = "abc12";
             Assert.Equal(new[] { "The registration code must have 8 characters." }, Tap(DialogResult.OK, register, "btnOk_Click"));
             code.Text = "abc12345";
@@ -175,8 +152,8 @@ namespace Mitetia.Tests
             Assert.False(CommonFunc.isRegister());
             Assert.NotEqual(Config.EDITION_REGISTERED, ConfigHelper.getConfig().Edition);
             about.initialize();
-            Assert.Contains("Unregistered version", Field<Label>(about, "copyright").Text);
-            Assert.True(Field<Control>(about, "btnRegister").Visible);
+            Assert.Contains("Unregistered version", Dialogs.Get<Label>(about, "copyright").Text);
+            Assert.True(Dialogs.Get<Control>(about, "btnRegister").Visible);
             register.Dispose();
             about.Dispose();
         }

@@ -74,6 +74,33 @@ namespace Mitetia.Tests
             }
         }
 
+        /// <summary>
+        /// A private field of a screen, declared on its class or a base class.
+        /// </summary>
+        public static T Get<T>(object target, string field)
+        {
+            Type type = target.GetType();
+            while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
+            {
+                type = type.BaseType;
+            }
+            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        /// <summary>
+        /// Starts the main list as Program does; its one-second ad timer is stopped, since the
+        /// window is disposed before it would tick.
+        /// </summary>
+        public static PacketList OpenMain()
+        {
+            PacketList main = new PacketList();
+            UI.packetlist = main;
+            main.Show();
+            Pump(200);
+            Get<Timer>(main, "adTimer").Enabled = false;
+            return main;
+        }
+
         public static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);

@@ -22,7 +22,6 @@ namespace Mitetia.Tests
         public ListJobTests(TrackingServiceFixture fixture)
         {
             service = fixture;
-            StopAd(UI.packetlist);
             TestDatabase.Reset();
             PacketList.sort = PacketList.SORT_DATEASC;
             Config.getInstance().FirstTime = false;
@@ -50,31 +49,12 @@ namespace Mitetia.Tests
             return p;
         }
 
-        static PacketList Open()
-        {
-            PacketList main = new PacketList();
-            UI.packetlist = main;
-            main.Show();
-            Dialogs.Pump(200);
-            StopAd(main);
-            return main;
-        }
-
-        /// <summary>
-        /// The ad banner's one-second timer is not under test; it must not tick once the list is
-        /// disposed.
-        /// </summary>
-        static void StopAd(PacketList main)
-        {
-            if (main != null && Get(main, "adTimer") != null) ((Timer)Get(main, "adTimer")).Enabled = false;
-        }
-
         static PacketList Three()
         {
             Add(Company.DHL, "Beta", "N1", 201, "");
             Add(Company.DHL, "Alpha", "N2", 204, "");
             Add(Company.DHL, "Gamma", "BX3", 200, "");
-            return Open();
+            return Dialogs.OpenMain();
         }
 
         static MenuList Menu(PacketList main, int row)
@@ -86,15 +66,6 @@ namespace Mitetia.Tests
             return menu;
         }
 
-        static object Get(object o, string name)
-        {
-            for (Type t = o.GetType(); ; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return f.GetValue(o);
-            }
-        }
-
         static string Notes()
         {
             return string.Join(",", PacketList.packets.Select(p => p.Note));
@@ -104,20 +75,20 @@ namespace Mitetia.Tests
         public void EditShowsTheStoredValuesAndCancelWithChangesSaves()
         {
             Packet p = Add(Company.DHL, "Books", "JJD000390007758", 200, "", "1");
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
 
             Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 2);
             PacketCompile edit = UI.compile;
-            Assert.Equal("Books", ((TextBox)Get(edit, "note")).Text);
-            Assert.Equal("JJD000390007758", ((TextBox)Get(edit, "number")).Text);
-            Assert.Equal(1, ((ComboBox)Get(edit, "radiop0")).SelectedIndex);
+            Assert.Equal("Books", Dialogs.Get<TextBox>(edit, "note").Text);
+            Assert.Equal("JJD000390007758", Dialogs.Get<TextBox>(edit, "number").Text);
+            Assert.Equal(1, Dialogs.Get<ComboBox>(edit, "radiop0").SelectedIndex);
             Assert.Empty(Dialogs.Answer(DialogResult.No, delegate { Dialogs.Call(edit, "menuItemCancel_Click", null, EventArgs.Empty); }));
             Assert.True(edit.IsDisposed);
 
             Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 2);
             edit = UI.compile;
-            ((TextBox)Get(edit, "note")).Text = "Books red";
-            ((ComboBox)Get(edit, "radiop0")).SelectedIndex = 0;
+            Dialogs.Get<TextBox>(edit, "note").Text = "Books red";
+            Dialogs.Get<ComboBox>(edit, "radiop0").SelectedIndex = 0;
             var texts = Dialogs.Answer(DialogResult.Yes, delegate
             {
                 Dialogs.Call(edit, "menuItemCancel_Click", null, EventArgs.Empty);
@@ -128,7 +99,7 @@ namespace Mitetia.Tests
             Assert.Equal("Books red", stored.Note);
             Assert.Equal(new[] { "0" }, stored.Params);
             Assert.Equal("Books red", PacketList.packets[0].Note);
-            Assert.StartsWith("Books red [", ((TouchListBox)Get(main, "list")).Items[0].Text);
+            Assert.StartsWith("Books red [", Dialogs.Get<TouchListBox>(main, "list").Items[0].Text);
             Assert.Contains("id=JJD000390007758", service.Log);
         }
 
@@ -141,7 +112,7 @@ namespace Mitetia.Tests
             Environment.SetEnvironmentVariable("BROWSER_LOG", log);
             Add(Company.DHL, "With", "1", 200, "http://www.tracker.example/track?c=1&id=1");
             Add(Company.DHL, "Without", "2", 200, "");
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
 
             Dialogs.Call(Menu(main, 1), "list_ItemClick", null, 3);
             Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 3);
@@ -156,7 +127,7 @@ namespace Mitetia.Tests
             Add(Company.DHL, "A", "1", 200, "");
             Add(Company.DHL, "B", "2", 200, "");
             Add(Company.DHL, "C", "3", 200, "");
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
 
             MenuList menu = Menu(main, 1);
             var texts = Dialogs.Answer(DialogResult.Cancel, delegate { Dialogs.Call(menu, "list_ItemClick", null, 4); });
@@ -175,7 +146,7 @@ namespace Mitetia.Tests
         public void SortCyclesThroughTheSixOrders()
         {
             PacketList main = Three();
-            TouchListBox list = (TouchListBox)Get(main, "list");
+            TouchListBox list = Dialogs.Get<TouchListBox>(main, "list");
 
             string[] orders = { "Gamma,Alpha,Beta", "Gamma,Beta,Alpha", "Alpha,Beta,Gamma", "Alpha,Beta,Gamma", "Gamma,Beta,Alpha", "Beta,Alpha,Gamma" };
             foreach (string order in orders)
@@ -191,7 +162,7 @@ namespace Mitetia.Tests
         public void SearchListsMatchesSortReordersThemOnlyAndSearchAgainRestores()
         {
             PacketList main = Three();
-            TouchTextBox bar = (TouchTextBox)Get(main, "searchbar");
+            TouchTextBox bar = Dialogs.Get<TouchTextBox>(main, "searchbar");
 
             Dialogs.Call(main, "buttonSearch_Click", null, EventArgs.Empty);
             Assert.True(bar.Visible);
@@ -204,7 +175,7 @@ namespace Mitetia.Tests
 
             Dialogs.Call(main, "buttonSort_Click", null, EventArgs.Empty);
             Assert.Equal("Gamma,Beta", Notes());
-            Assert.Equal(2, ((TouchListBox)Get(main, "list")).Items.Count);
+            Assert.Equal(2, Dialogs.Get<TouchListBox>(main, "list").Items.Count);
 
             Dialogs.Call(main, "buttonSearch_Click", null, EventArgs.Empty);
             Assert.False(bar.Visible);
@@ -214,12 +185,12 @@ namespace Mitetia.Tests
         [Fact]
         public void SwitchRegionStoresItAndPlusListsItsCarriersOrTheFavourites()
         {
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
             Dialogs.Call(main, "menuItemSwitchArea_Click", null, EventArgs.Empty);
             Dialogs.Call(UI.regionlist, "list_ItemClick", null, 5);
             Assert.Equal(Area.CHINA, ConfigHelper.getConfig().PreferArea);
             Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty);
-            Assert.Equal(Company.getInstance().getCompanyNames(Area.CHINA), ((ListBox)Get(UI.companylist, "list")).Items.Cast<string>());
+            Assert.Equal(Company.getInstance().getCompanyNames(Area.CHINA), Dialogs.Get<ListBox>(UI.companylist, "list").Items.Cast<string>());
 
             MarsList mars = new MarsList();
             mars.initialize();
@@ -230,7 +201,7 @@ namespace Mitetia.Tests
             Dialogs.Call(UI.regionlist, "list_ItemClick", null, 0);
             Assert.Equal(Area.MARS, ConfigHelper.getConfig().PreferArea);
             Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty);
-            Assert.Equal(new[] { "DHL", "UPS" }, ((ListBox)Get(UI.companylist, "list")).Items.Cast<string>());
+            Assert.Equal(new[] { "DHL", "UPS" }, Dialogs.Get<ListBox>(UI.companylist, "list").Items.Cast<string>());
 
             Config.getInstance().Lowmemory = true;
             Dialogs.Call(main, "menuItemSwitchArea_Click", null, EventArgs.Empty);
@@ -241,7 +212,7 @@ namespace Mitetia.Tests
         public void UnregisteredCopyAtTheLimitGetsTheNoticeAndListsAtMostTheLimit()
         {
             for (int i = 0; i <= Config.LIMIT_PACKET_COUNT; i++) Add(Company.DHL, "P" + i, "" + i, 200, "");
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
             Assert.Equal(Config.LIMIT_PACKET_COUNT, PacketList.packets.Length);
 
             UI.companylist = null;

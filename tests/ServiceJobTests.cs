@@ -34,25 +34,6 @@ namespace Mitetia.Tests
             }
         }
 
-        static object Get(object o, string name)
-        {
-            for (Type t = o.GetType(); ; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (f != null) return f.GetValue(o);
-            }
-        }
-
-        static PacketList Open()
-        {
-            PacketList main = new PacketList();
-            UI.packetlist = main;
-            main.Show();
-            Dialogs.Pump(200);
-            ((Timer)Get(main, "adTimer")).Enabled = false;
-            return main;
-        }
-
         static Packet Add(int company, string note, string number, int status)
         {
             Packet p = new Packet();
@@ -79,7 +60,7 @@ namespace Mitetia.Tests
         static void Type(Form form, string box, string text)
         {
             Dialogs.Call(form, box + "_GotFocus", null, EventArgs.Empty);
-            ((TextBox)Get(form, box)).Text = text;
+            Dialogs.Get<TextBox>(form, box).Text = text;
         }
 
         static void Menu(PacketList main, int row, int item)
@@ -93,7 +74,7 @@ namespace Mitetia.Tests
 
         static string Row(PacketList main, int row)
         {
-            return ((TouchListBox)Get(main, "list")).Items[row].SubText;
+            return Dialogs.Get<TouchListBox>(main, "list").Items[row].SubText;
         }
 
         static long Now()
@@ -104,7 +85,7 @@ namespace Mitetia.Tests
         [Fact]
         public void AddOpensTheRegionPickerFirstThenCarriersAndSaveStoresAndFetches()
         {
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
             var texts = Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty); });
             Assert.Equal(new[] { Locale.get("message_tips_switcharea") }, texts);
             Assert.True(UI.regionlist.Visible);
@@ -112,10 +93,10 @@ namespace Mitetia.Tests
             Dialogs.Call(UI.regionlist, "list_ItemClick", null, 1);
 
             Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty);
-            ListBox carriers = (ListBox)Get(UI.companylist, "list");
+            ListBox carriers = Dialogs.Get<ListBox>(UI.companylist, "list");
             Assert.Equal(Company.getInstance().getCompanyNames(Area.GLOBAL), carriers.Items.Cast<string>());
             carriers.SelectedIndex = Array.IndexOf(Company.getInstance().getCompanies(Area.GLOBAL), Company.UPS);
-            ((MenuItem)Get(UI.companylist, "menuItemOK")).PerformClick();
+            Dialogs.Get<MenuItem>(UI.companylist, "menuItemOK").PerformClick();
             PacketCompile compile = UI.compile;
 
             Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(compile, "btnSave_Click", null, EventArgs.Empty); });
@@ -144,7 +125,7 @@ namespace Mitetia.Tests
             Add(Company.ChinaPost, "Tea", "RRUPDATE", 200);
             Ship("6|1ZUPDATE|2024-05-08 09:15|Köln|Arrived at facility|202");
             Ship("33|RRUPDATE|2024-05-02 08:30|Shanghai|Departed|201");
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
 
             Menu(main, 0, 1);
             Until(() => PacketList.packets[0].Status == 202);
@@ -155,7 +136,7 @@ namespace Mitetia.Tests
                 UI.validate = null;
                 int shown = Regex.Matches(service.Log, "shows (\\w+)").Count;
                 Menu(main, 1, 1);
-                Until(() => UI.validate != null && ((TouchPictureButton)Get(UI.validate, "captcha")).BackgroundImage != null
+                Until(() => UI.validate != null && Dialogs.Get<TouchPictureButton>(UI.validate, "captcha").BackgroundImage != null
                     && Regex.Matches(service.Log, "shows (\\w+)").Count > shown);
                 string code = Regex.Matches(service.Log, "shows (\\w+)").Cast<Match>().Last().Groups[1].Value;
                 Type(UI.validate, "code", typed ?? code);
@@ -176,12 +157,12 @@ namespace Mitetia.Tests
             Add(Company.UPS, "Shoes", "1ZDETAIL", 200);
             Ship("6|1ZDETAIL|2024-05-06 18:03|Louisville, KY|Origin scan|200");
             Ship("6|1ZDETAIL|2024-05-07 02:41|Anchorage|Departed from facility|201");
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
             Menu(main, 0, 1);
             Until(() => PacketList.packets[0].Status == 201);
 
             Menu(main, 0, 0);
-            string[] rows = ((Panel)Get(UI.packetinfo, "panel")).Controls.Cast<Control>().Select(c => c.Text).ToArray();
+            string[] rows = Dialogs.Get<Panel>(UI.packetinfo, "panel").Controls.Cast<Control>().Select(c => c.Text).ToArray();
             Assert.Equal(new[] { "Shoes", "1ZDETAIL [UPS]" }, new[] { rows[1], rows[3] });
             Assert.Contains(Locale.get("label_info_laststatus") + ": Departed from facility", rows);
             Assert.Contains(Locale.get("label_info_laststatusdate") + ": 2024-05-07 02:41", rows);
@@ -194,7 +175,7 @@ namespace Mitetia.Tests
         [Fact]
         public void SynSkipsDeliveredAndCaptchaCarriersAndClosesTheWaitWindow()
         {
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
             UI.loading = null;
             Dialogs.Call(main, "menuItemSyn_Click", null, EventArgs.Empty);
             Assert.True(UI.loading.IsDisposed);
@@ -228,7 +209,7 @@ namespace Mitetia.Tests
             Add(Company.ChinaPost, "Tea", "RRAUTO", 201);
             Ship("6|1ZAUTO|2024-05-09 10:00|Köln|Picked up by recipient|204");
             DateTime start = DateTime.Now;
-            PacketList main = Open();
+            PacketList main = Dialogs.OpenMain();
             try
             {
                 Assert.True(PacketList.llTimer.Enabled);
@@ -257,7 +238,7 @@ namespace Mitetia.Tests
             {
                 PacketList.llTimer.Enabled = false;
                 Delegate tick = (Delegate)typeof(OpenNETCF.WindowsCE.LargeIntervalTimer).GetField("Tick", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PacketList.llTimer);
-                ((Microsoft.WindowsCE.Forms.Notification)Get(tick.Target, "notification")).Visible = false;
+                Dialogs.Get<Microsoft.WindowsCE.Forms.Notification>(tick.Target, "notification").Visible = false;
             }
         }
     }

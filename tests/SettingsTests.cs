@@ -15,16 +15,6 @@ namespace Mitetia.Tests
     /// </summary>
     public class SettingsTests
     {
-        static T Get<T>(object target, string field)
-        {
-            Type type = target.GetType();
-            while (type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance) == null)
-            {
-                type = type.BaseType;
-            }
-            return (T)type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
         /// <summary>
         /// A tap on a check box (under Mono, setting Checked raises no CheckStateChanged).
         /// </summary>
@@ -39,7 +29,7 @@ namespace Mitetia.Tests
         /// </summary>
         static void TapItem(Form form, int index)
         {
-            var list = Get<mirabyte.Mobile.TouchControls.TouchListBox>(form, "list");
+            var list = Dialogs.Get<mirabyte.Mobile.TouchControls.TouchListBox>(form, "list");
             list.SelectedIndex = index;
             ((Delegate)typeof(mirabyte.Mobile.TouchControls.TouchListBox).GetField("ItemClick", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).DynamicInvoke(list, index);
         }
@@ -77,40 +67,40 @@ namespace Mitetia.Tests
 
             Dialogs.Call(settings, "lang_Click", settings, EventArgs.Empty);
             Assert.IsType<LanguageList>(UI.languagelist);
-            Get<ListBox>(UI.languagelist, "list").SelectedIndex = Area.getInstance().getLangIndex(Area.GERMANY);
-            Get<MenuItem>(UI.languagelist, "menuItemSave").PerformClick();
+            Dialogs.Get<ListBox>(UI.languagelist, "list").SelectedIndex = Area.getInstance().getLangIndex(Area.GERMANY);
+            Dialogs.Get<MenuItem>(UI.languagelist, "menuItemSave").PerformClick();
             Assert.Equal(Area.GERMANY, Area.lan());
 
             Dialogs.Call(settings, "menulang_Click", settings, EventArgs.Empty);
             Assert.IsType<LanguageMenuList>(UI.languagemenulist);
             TapItem(UI.languagemenulist, 1);
             Assert.Equal("zh-CN", Config.getInstance().Menu);
-            Assert.Equal("Chinese (Simplified)", Get<LinkLabel>(settings, "menulang").Text);
+            Assert.Equal("Chinese (Simplified)", Dialogs.Get<LinkLabel>(settings, "menulang").Text);
             Assert.Equal("Back", Locale.get("cmd_back"));
 
-            Tap(Get<CheckBox>(settings, "httpproxy"));
-            Tap(Get<CheckBox>(settings, "lowmemory"));
+            Tap(Dialogs.Get<CheckBox>(settings, "httpproxy"));
+            Tap(Dialogs.Get<CheckBox>(settings, "lowmemory"));
 
             // Low-memory forms: they open the stored choices and change them.
             Dialogs.Call(settings, "mars_Click", settings, EventArgs.Empty);
             Assert.IsType<MarsListL>(UI.marslistl);
-            var marsItems = Get<mirabyte.Mobile.TouchControls.TouchListBox>(UI.marslistl, "list").Items;
+            var marsItems = Dialogs.Get<mirabyte.Mobile.TouchControls.TouchListBox>(UI.marslistl, "list").Items;
             Assert.Contains("check", marsItems[6].CategoryIcon);
             Assert.DoesNotContain("check", marsItems[2].CategoryIcon);
             TapItem(UI.marslistl, 1);
-            Get<MenuItem>(UI.marslistl, "menuItemSave").PerformClick();
+            Dialogs.Get<MenuItem>(UI.marslistl, "menuItemSave").PerformClick();
 
             Dialogs.Call(settings, "lang_Click", settings, EventArgs.Empty);
             Assert.IsType<LanguageListL>(UI.languagelistl);
-            ListBox langs = Get<ListBox>(UI.languagelistl, "list");
+            ListBox langs = Dialogs.Get<ListBox>(UI.languagelistl, "list");
             Assert.Equal(Area.getInstance().getLangIndex(Area.GERMANY), langs.SelectedIndex);
             langs.SelectedIndex = Area.getInstance().getLangIndex(Area.FRANCE);
-            Get<MenuItem>(UI.languagelistl, "menuItemSave").PerformClick();
+            Dialogs.Get<MenuItem>(UI.languagelistl, "menuItemSave").PerformClick();
 
             Dialogs.Call(settings, "menulang_Click", settings, EventArgs.Empty);
             Assert.IsType<LanguageMenuListL>(UI.languagemenulistl);
             TapItem(UI.languagemenulistl, 5);
-            Assert.Equal("German", Get<LinkLabel>(settings, "menulang").Text);
+            Assert.Equal("German", Dialogs.Get<LinkLabel>(settings, "menulang").Text);
             settings.Dispose();
 
             Restart();
@@ -121,9 +111,9 @@ namespace Mitetia.Tests
             Assert.Equal(1, Config.getInstance().MenuLang);
             Assert.Equal("de-DE", Config.getInstance().Menu);
             settings = Open();
-            Assert.Equal("German", Get<LinkLabel>(settings, "menulang").Text);
-            Assert.True(Get<CheckBox>(settings, "httpproxy").Checked);
-            Assert.True(Get<CheckBox>(settings, "lowmemory").Checked);
+            Assert.Equal("German", Dialogs.Get<LinkLabel>(settings, "menulang").Text);
+            Assert.True(Dialogs.Get<CheckBox>(settings, "httpproxy").Checked);
+            Assert.True(Dialogs.Get<CheckBox>(settings, "lowmemory").Checked);
             Assert.Equal("Synchronize", Locale.get("menus_synchronize"));
             settings.Dispose();
         }
@@ -135,24 +125,24 @@ namespace Mitetia.Tests
             string sound = Path.Combine(Path.GetTempPath(), "settings-test.wav");
             File.WriteAllText(sound, "RIFF");
             Settings settings = Open();
-            CheckBox auto = Get<CheckBox>(settings, "auto_update");
-            CheckBox vibrate = Get<CheckBox>(settings, "updatevibrate");
-            CheckBox noti = Get<CheckBox>(settings, "updatenoti");
+            CheckBox auto = Dialogs.Get<CheckBox>(settings, "auto_update");
+            CheckBox vibrate = Dialogs.Get<CheckBox>(settings, "updatevibrate");
+            CheckBox noti = Dialogs.Get<CheckBox>(settings, "updatenoti");
 
             Assert.False(vibrate.Enabled);
             Tap(auto);
             Assert.True(Config.getInstance().Auto_update);
             Assert.True(vibrate.Enabled);
             Assert.True(noti.Enabled);
-            Assert.True(Get<LinkLabel>(settings, "updateinterval").Enabled);
-            Assert.Equal("No sound (tap to choose one)", Get<LinkLabel>(settings, "updatesound").Text);
+            Assert.True(Dialogs.Get<LinkLabel>(settings, "updateinterval").Enabled);
+            Assert.Equal("No sound (tap to choose one)", Dialogs.Get<LinkLabel>(settings, "updatesound").Text);
             Assert.True(PacketList.llTimer.Enabled);
 
             Dialogs.Call(settings, "updateinterval_Click", settings, EventArgs.Empty);
             Assert.IsType<UpdateIntervalList>(UI.updateintervallist);
-            Get<ListBox>(UI.updateintervallist, "list").SelectedIndex = 3;
-            Get<MenuItem>(UI.updateintervallist, "menuItemSave").PerformClick();
-            Assert.Equal("3 hours", Get<LinkLabel>(settings, "updateinterval").Text);
+            Dialogs.Get<ListBox>(UI.updateintervallist, "list").SelectedIndex = 3;
+            Dialogs.Get<MenuItem>(UI.updateintervallist, "menuItemSave").PerformClick();
+            Assert.Equal("3 hours", Dialogs.Get<LinkLabel>(settings, "updateinterval").Text);
 
             // The file picker offers .wav files; the chosen one is stored and shown.
             string filter = null;
@@ -189,7 +179,7 @@ namespace Mitetia.Tests
             pick.Dispose();
             Assert.Equal("*.wav", filter);
             Assert.Equal(sound, Config.getInstance().Auto_update_sound);
-            Assert.Equal(sound, Get<LinkLabel>(settings, "updatesound").Text);
+            Assert.Equal(sound, Dialogs.Get<LinkLabel>(settings, "updatesound").Text);
 
             Tap(vibrate);
             Tap(noti);
@@ -203,21 +193,21 @@ namespace Mitetia.Tests
             OpenNETCF.WindowsCE.LargeIntervalTimer timer = PacketList.llTimer;
             Assert.True(timer.Enabled);
             settings = Open();
-            Assert.Equal("3 hours", Get<LinkLabel>(settings, "updateinterval").Text);
-            Assert.Equal(sound, Get<LinkLabel>(settings, "updatesound").Text);
-            Assert.True(Get<CheckBox>(settings, "updatevibrate").Checked);
-            Assert.True(Get<CheckBox>(settings, "updatenoti").Checked);
+            Assert.Equal("3 hours", Dialogs.Get<LinkLabel>(settings, "updateinterval").Text);
+            Assert.Equal(sound, Dialogs.Get<LinkLabel>(settings, "updatesound").Text);
+            Assert.True(Dialogs.Get<CheckBox>(settings, "updatevibrate").Checked);
+            Assert.True(Dialogs.Get<CheckBox>(settings, "updatenoti").Checked);
 
-            Tap(Get<CheckBox>(settings, "lowmemory"));
+            Tap(Dialogs.Get<CheckBox>(settings, "lowmemory"));
             Dialogs.Call(settings, "updateinterval_Click", settings, EventArgs.Empty);
             Assert.IsType<UpdateIntervalListL>(UI.updateintervallistl);
-            Assert.Equal(3, Get<ListBox>(UI.updateintervallistl, "list").SelectedIndex);
+            Assert.Equal(3, Dialogs.Get<ListBox>(UI.updateintervallistl, "list").SelectedIndex);
             UI.updateintervallistl.Close();
 
-            Tap(Get<CheckBox>(settings, "auto_update"));
+            Tap(Dialogs.Get<CheckBox>(settings, "auto_update"));
             Assert.False(timer.Enabled);
             Assert.Null(PacketList.llTimer);
-            Assert.Equal("Off", Get<LinkLabel>(settings, "updateinterval").Text);
+            Assert.Equal("Off", Dialogs.Get<LinkLabel>(settings, "updateinterval").Text);
             settings.Dispose();
             Restart();
             Assert.False(Config.getInstance().Auto_update);
