@@ -29,6 +29,9 @@ namespace Mitetia.utils
             {
                 dialog.Filter = filter.IndexOf('|') >= 0 || filter.Length == 0 ? filter : filter + "|" + filter;
                 dialog.FileName = fileName;
+                // As the device's picker, it opens in the user's documents (Mono's default, the
+                // desktop folder, may not exist).
+                dialog.InitialDirectory = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
                 DialogResult result = dialog.ShowDialog();
                 if (result == DialogResult.OK)
                 {
