@@ -62,6 +62,17 @@ namespace Mitetia.Tests
         }
 
         /// <summary>
+        /// Disposes every window a test left open.
+        /// </summary>
+        public static void DisposeForms()
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                form.Dispose();
+            }
+        }
+
+        /// <summary>
         /// Lets the program's timers and pending messages run for the given time.
         /// </summary>
         public static void Pump(int milliseconds)

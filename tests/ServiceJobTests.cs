@@ -28,10 +28,7 @@ namespace Mitetia.Tests
 
         public void Dispose()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-            {
-                form.Dispose();
-            }
+            Dialogs.DisposeForms();
         }
 
         static Packet Add(int company, string note, string number, int status)
