@@ -770,6 +770,9 @@ namespace Mitetia
                 return;
             }
 
+            // A gray txtp0 is still its hint, so the carrier checks below take it as empty.
+            string p0 = (this.txtp0.ForeColor == System.Drawing.SystemColors.GrayText) ? "" : this.txtp0.Text;
+
             // These fields are copied onto the packet before the carrier checks below, so a later
             // return still leaves them changed on this object.
             this.packet.Note = this.note.Text;
@@ -792,7 +795,7 @@ namespace Mitetia
                     {
                         arr[0] = "1";
                     }
-                    arr[1] = this.txtp0.Text.Trim();
+                    arr[1] = p0.Trim();
                     if (arr[1].Length == 0)
                     {
                         AlertFactory.createInfoAlert(Locale.get("message_packetcompile_plzfillallfields"), 1500);
@@ -896,7 +899,7 @@ namespace Mitetia
                 case 65://Tntpost
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
-                    arr[1] = this.txtp0.Text.Trim();
+                    arr[1] = p0.Trim();
                     // The postcode is required only for option 0; option 1 may be saved without
                     // it.
                     if (arr[1].Length == 0 && arr[0].Equals("0"))
@@ -946,7 +949,7 @@ namespace Mitetia
                     break;
                 case 109://Bangladesh
                     arr = new string[1];
-                    arr[0] = this.txtp0.Text.Trim();
+                    arr[0] = p0.Trim();
                     if (arr[0].Length == 0)
                     {
                         AlertFactory.createInfoAlert(Locale.get("message_packetcompile_plzfillallfields"), 1500);
@@ -1021,11 +1024,11 @@ namespace Mitetia
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     // Unlike the Apple and Tntpost cases, this text is stored untrimmed and may be
                     // empty.
-                    arr[1] = this.txtp0.Text;
+                    arr[1] = p0;
                     break;
                 case 151://Tntpost.cn
                     arr = new string[1];
-                    arr[0] = this.txtp0.Text;
+                    arr[0] = p0;
                     if (arr[0].Length == 0)
                     {
                         AlertFactory.createInfoAlert(Locale.get("message_packetcompile_plzfillallfields"), 1500);
@@ -1041,16 +1044,16 @@ namespace Mitetia
                 case 160://Pilot
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
-                    arr[1] = this.txtp0.Text;
+                    arr[1] = p0;
                     break;
                 case 168://Bartolini
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
-                    arr[1] = this.txtp0.Text;
+                    arr[1] = p0;
                     break; 
                 case 171://Bhutan
                     arr = new string[1];
-                    arr[0] = this.txtp0.Text;
+                    arr[0] = p0;
                     if (arr[0].Length == 0)
                     {
                         AlertFactory.createInfoAlert(Locale.get("message_packetcompile_plzfillallfields"), 1500);

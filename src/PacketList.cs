@@ -422,7 +422,7 @@ namespace Mitetia
             {
                 TouchListBox.TouchListItem listItem = new TouchListBox.TouchListItem();
                 listItem.Text = packets[i].Note + " [" + Company.getInstance().getCompanyName(packets[i].Company) + "]";
-                listItem.SubText = packets[i].LastStatus + "\r\n" + PacketHelper.getLastUpdateTime(packets[i].LastUpdateTime);
+                listItem.SubText = PacketHelper.getLastStatus(packets[i], true) + "\r\n" + PacketHelper.getLastUpdateTime(packets[i].LastUpdateTime);
 
                 listItem.ResourceAssembly = this.GetType().Assembly;
                 listItem.ItemIcon = PacketHelper.getIconId(packets[i].Status, isVGA);
@@ -761,7 +761,7 @@ namespace Mitetia
                 Config.getInstance().FirstTime = false;
                 ConfigHelper.updateConfig(Config.getInstance());
             }
-            else if (!CommonFunc.isRegister() && packets.Length >= Config.LIMIT_PACKET_COUNT)
+            else if (!CommonFunc.isRegister() && PacketHelper.getPacketsCount() >= Config.LIMIT_PACKET_COUNT)
             {
                 String[] Params = new String[2];
                 Params[0] = (Config.EDITION == Config.EDITION_FREE) ? Mitetia.utils.Locale.get("message_about_license_free") : Mitetia.utils.Locale.get("message_about_license_unregistered");

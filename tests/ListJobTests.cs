@@ -216,6 +216,14 @@ namespace Mitetia.Tests
             var texts = Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty); });
             Assert.Contains("" + Config.LIMIT_PACKET_COUNT, texts.Single());
             Assert.Null(UI.companylist);
+
+            Dialogs.Call(main, "buttonSearch_Click", null, EventArgs.Empty);
+            Dialogs.Get<TouchTextBox>(main, "searchbar").TextBoxText = "P3";
+            Dialogs.Call(main, "searchbar_ExtraButton1Clicked", null, EventArgs.Empty);
+            Assert.Equal("P3", Notes());
+            texts = Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty); });
+            Assert.Contains("" + Config.LIMIT_PACKET_COUNT, texts.Single());
+            Assert.Null(UI.companylist);
         }
     }
 }

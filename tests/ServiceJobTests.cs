@@ -31,7 +31,7 @@ namespace Mitetia.Tests
             Dialogs.DisposeForms();
         }
 
-        static Packet Add(int company, string note, string number, int status)
+        static Packet Add(int company, string note, string number, int status, params string[] prm)
         {
             Packet p = new Packet();
             p.Company = company;
@@ -39,6 +39,7 @@ namespace Mitetia.Tests
             p.Number = number;
             p.Status = status;
             p.LoadEvent = true;
+            p.Params = prm;
             p.RsId = PacketHelper.addPacket(p);
             return p;
         }
@@ -113,6 +114,22 @@ namespace Mitetia.Tests
             Assert.Equal("Departed from facility (Louisville, KY)\r\n" + Locale.get("message_packet_update_minuteago", new[] { "1" }), Row(main, 0));
             Assert.InRange(PacketHelper.getPacket(PacketList.packets[0].RsId).LastUpdateTime, Now() - 60000, Now());
             Until(() => service.Log.Contains("gs: c=6 id=1Z999AA10123456784 rsid=" + PacketList.packets[0].RsId + " -> 201"));
+
+            Dialogs.Call(main, "buttonAddNew_Click", null, EventArgs.Empty);
+            Dialogs.Get<ListBox>(UI.companylist, "list").SelectedIndex = Array.IndexOf(Company.getInstance().getCompanies(Area.GLOBAL), Company.AppleStore);
+            Dialogs.Get<MenuItem>(UI.companylist, "menuItemOK").PerformClick();
+            compile = UI.compile;
+            Type(compile, "number", "W8APPLE");
+            Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(compile, "btnSave_Click", null, EventArgs.Empty); });
+            Assert.Equal(new[] { Locale.get("message_packetcompile_plzfillallfields") }, Dialogs.Notices);
+            Assert.Equal(1, PacketHelper.getPacketsCount());
+            Type(compile, "txtp0", "10115");
+            Dialogs.Answer(DialogResult.OK, delegate
+            {
+                Dialogs.Call(compile, "btnSave_Click", null, EventArgs.Empty);
+                Until(() => service.Log.Contains("id=W8APPLE rsid=" + PacketList.packets[1].RsId + " -> 104 p0=0 p1=10115"));
+            });
+            Assert.Equal(new[] { "0", "10115" }, PacketHelper.getPacket(PacketList.packets[1].RsId).Params);
         }
 
         [Fact]
@@ -122,11 +139,22 @@ namespace Mitetia.Tests
             Add(Company.ChinaPost, "Tea", "RRUPDATE", 200);
             Ship("6|1ZUPDATE|2024-05-08 09:15|Köln|Arrived at facility|202");
             Ship("33|RRUPDATE|2024-05-02 08:30|Shanghai|Departed|201");
+            Add(Company.DHL, "Lost", "JJDLOST", 201, "0");
             PacketList main = Dialogs.OpenMain();
 
             Menu(main, 0, 1);
             Until(() => PacketList.packets[0].Status == 202);
             Assert.StartsWith("Arrived at facility (Köln)", Row(main, 0));
+            for (int i = 1; i <= 2; i++)
+            {
+                UI.loading = null;
+                Menu(main, 2, 1);
+                Until(() => UI.loading != null && UI.loading.IsDisposed
+                    && Regex.Matches(service.Log, "id=JJDLOST rsid=\\d+ -> 104 p0=0$", RegexOptions.Multiline).Count == i);
+            }
+            Assert.Equal(new[] { "0" }, PacketList.packets[2].Params);
+            main.fillList(false);
+            Assert.StartsWith("Arrived at facility (Köln)\r\n", Row(main, 0));
 
             foreach (string typed in new[] { "0000", null })
             {
@@ -201,12 +229,16 @@ namespace Mitetia.Tests
             Config.getInstance().Auto_update = true;
             Config.getInstance().Auto_update_interval = 0;
             Config.getInstance().Auto_update_sound = Path.Combine(service.DataDir, "ding.wav");
+            Config.getInstance().Auto_update_vibrate = true;
             ConfigHelper.updateConfig(Config.getInstance());
             Add(Company.UPS, "Shoes", "1ZAUTO", 201);
             Add(Company.ChinaPost, "Tea", "RRAUTO", 201);
             Ship("6|1ZAUTO|2024-05-09 10:00|Köln|Picked up by recipient|204");
             DateTime start = DateTime.Now;
             PacketList main = Dialogs.OpenMain();
+            TextWriter error = Console.Error;
+            StringWriter devices = new StringWriter();
+            Console.SetError(devices);
             try
             {
                 Assert.True(PacketList.llTimer.Enabled);
@@ -230,9 +262,11 @@ namespace Mitetia.Tests
                 Assert.Equal(204, PacketHelper.getPacket(PacketList.packets[0].RsId).Status);
                 Assert.InRange(PacketHelper.getPacket(PacketList.packets[0].RsId).LastUpdateTime, Now() - 60000, Now());
                 Assert.DoesNotContain("id=RRAUTO", service.Log);
+                Assert.Contains("Led stand-in: LED 1 On\nLed stand-in: LED 1 Off", devices.ToString().Replace("\r", ""));
             }
             finally
             {
+                Console.SetError(error);
                 PacketList.llTimer.Enabled = false;
                 Delegate tick = (Delegate)typeof(OpenNETCF.WindowsCE.LargeIntervalTimer).GetField("Tick", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(PacketList.llTimer);
                 Dialogs.Get<Microsoft.WindowsCE.Forms.Notification>(tick.Target, "notification").Visible = false;

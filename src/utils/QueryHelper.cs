@@ -189,12 +189,12 @@ namespace Mitetia.utils
             {
                 for (int i = 0, n = params_.Length; i < n; i++)
                 {
+                    string value = params_[i];
                     try
                     {
-                        // This encodes the caller's array in place, so the caller sees the encoded
-                        // values afterwards. If encoding throws, the message is logged and the raw
-                        // value stays.
-                        params_[i] = URLEncoder.UrlEncode(params_[i]);
+                        // The encoded value is kept here, so the caller's array stays as it was.
+                        // If encoding throws, the message is logged and the raw value stays.
+                        value = URLEncoder.UrlEncode(params_[i]);
                     }
                     catch (Exception ee)
                     {
@@ -204,11 +204,11 @@ namespace Mitetia.utils
                     // separator.
                     if (i == n - 1)
                     {
-                        surfix.Append(PARAM_PARAM + i + "=" + params_[i]);
+                        surfix.Append(PARAM_PARAM + i + "=" + value);
                     }
                     else
                     {
-                        surfix.Append(PARAM_PARAM + i + "=" + params_[i] + "&");
+                        surfix.Append(PARAM_PARAM + i + "=" + value + "&");
                     }
                 }
             }
@@ -316,18 +316,19 @@ namespace Mitetia.utils
             {
                 for (int i = 0, n = params_.Length; i < n; i++)
                 {
+                    string value = params_[i];
                     try
                     {
-                        // The caller's array is encoded in place here as well. If encoding fails,
+                        // The caller's array is left as it was here as well. If encoding fails,
                         // the raw value is kept.
-                        params_[i] = URLEncoder.UrlEncode(params_[i]);
+                        value = URLEncoder.UrlEncode(params_[i]);
                     }
                     catch (Exception ee)
                     {
                         Console.WriteLine(ee.Message);
                     }
                     // Extra parameters are keyed p0, p1, … in array order.
-                    realParams = append(realParams, new string[] { QueryHelper.PARAM_PARAM + i, params_[i] });
+                    realParams = append(realParams, new string[] { QueryHelper.PARAM_PARAM + i, value });
                 }
             }
             return realParams;

@@ -329,7 +329,9 @@ namespace TrackingService
                 }
             }
             xml.Append("</events></package></packages>");
-            Console.WriteLine("gs: c=" + Get(query, "c") + " id=" + number + " rsid=" + rsid + " -> " + status);
+            string given = "";
+            for (int i = 0; query.ContainsKey("p" + i); i++) given += " p" + i + "=" + query["p" + i];
+            Console.WriteLine("gs: c=" + Get(query, "c") + " id=" + number + " rsid=" + rsid + " -> " + status + given);
             return xml.ToString();
         }
 
