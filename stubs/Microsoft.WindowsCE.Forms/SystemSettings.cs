@@ -1,6 +1,6 @@
 // Stand-in for SystemSettings and WinCEPlatform of the Compact Framework's device assembly
-// Microsoft.WindowsCE.Forms: the kind of device the program runs on. This host is neither a
-// Pocket PC nor a Smartphone.
+// Microsoft.WindowsCE.Forms: the kind of device the program runs on. The program is a touch program
+// for Windows Mobile Pocket PC, so this answers PocketPC.
 namespace Microsoft.WindowsCE.Forms
 {
     public enum WinCEPlatform
@@ -14,7 +14,7 @@ namespace Microsoft.WindowsCE.Forms
     {
         public static WinCEPlatform Platform
         {
-            get { return WinCEPlatform.WinCEGeneric; }
+            get { return WinCEPlatform.PocketPC; }
         }
     }
 }
