@@ -52,6 +52,41 @@ namespace Mitetia.Tests
         }
 
         /// <summary>
+        /// Each translation, src/Properties/Resources.(culture).resx, holds only keys of
+        /// Resources.resx, each with the same placeholders as its English text.
+        /// </summary>
+        [Fact]
+        public void EveryTranslatedKeyIsAnEnglishKeyWithTheSamePlaceholders()
+        {
+            string dir = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../src/Properties"));
+            Dictionary<string, string> english = Texts(Path.Combine(dir, "Resources.resx"));
+            string[] files = Directory.GetFiles(dir, "Resources.*.resx");
+            Assert.True(files.Length >= 10, "only " + files.Length + " translations under " + dir);
+            List<string> faults = new List<string>();
+            foreach (string file in files)
+            {
+                foreach (KeyValuePair<string, string> entry in Texts(file))
+                {
+                    string text;
+                    if (!english.TryGetValue(entry.Key, out text)) faults.Add(Path.GetFileName(file) + ": no English entry for " + entry.Key);
+                    else if (Holes(text) != Holes(entry.Value)) faults.Add(Path.GetFileName(file) + ": " + entry.Key + " is \"" + entry.Value + "\" for \"" + text + "\"");
+                }
+            }
+            Assert.True(faults.Count == 0, string.Join("\n", faults));
+        }
+
+        static Dictionary<string, string> Texts(string resx)
+        {
+            return System.Xml.Linq.XDocument.Load(resx).Root.Elements("data").Where(d => d.Attribute("type") == null)
+                .ToDictionary(d => d.Attribute("name").Value, d => d.Element("value").Value);
+        }
+
+        static string Holes(string text)
+        {
+            return string.Join(",", Regex.Matches(text, @"\{(\d+)[^{}]*\}").Cast<Match>().Select(h => int.Parse(h.Groups[1].Value)).Distinct().OrderBy(n => n));
+        }
+
+        /// <summary>
         /// The number of strings passed after the key: the items of a new string[] { ... } literal,
         /// or the length of a named array that the file creates as new String[n]; -1 when unknown.
         /// </summary>

@@ -76,7 +76,7 @@ namespace Mitetia.Tests
             TapItem(UI.languagemenulist, 1);
             Assert.Equal("zh-CN", Config.getInstance().Menu);
             Assert.Equal("Chinese (Simplified)", Dialogs.Get<LinkLabel>(settings, "menulang").Text);
-            Assert.Equal("Back", Locale.get("cmd_back"));
+            Assert.Equal("返回", Locale.get("cmd_back"));
 
             Tap(Dialogs.Get<CheckBox>(settings, "httpproxy"));
             Tap(Dialogs.Get<CheckBox>(settings, "lowmemory"));
@@ -101,6 +101,7 @@ namespace Mitetia.Tests
             Assert.IsType<LanguageMenuListL>(UI.languagemenulistl);
             TapItem(UI.languagemenulistl, 5);
             Assert.Equal("German", Dialogs.Get<LinkLabel>(settings, "menulang").Text);
+            Assert.Equal("Einstellungen", Locale.get("menus_configuration"));
             settings.Dispose();
 
             Restart();
@@ -114,7 +115,8 @@ namespace Mitetia.Tests
             Assert.Equal("German", Dialogs.Get<LinkLabel>(settings, "menulang").Text);
             Assert.True(Dialogs.Get<CheckBox>(settings, "httpproxy").Checked);
             Assert.True(Dialogs.Get<CheckBox>(settings, "lowmemory").Checked);
-            Assert.Equal("Synchronize", Locale.get("menus_synchronize"));
+            Assert.Equal("Allgemein", Dialogs.Get<Label>(settings, "labelgeset").Text);
+            Assert.Equal("Synchronisieren", Locale.get("menus_synchronize"));
             settings.Dispose();
         }
 

@@ -23,6 +23,7 @@ namespace Mitetia.Tests
             System.Data.SQLite.SQLiteConnection.ClearAllPools();
             File.Delete(Path);
             Mitetia.data.Config.getInstance().setConfig(new Mitetia.data.Config());
+            Locale.init("en-US");
         }
     }
 }
