@@ -112,6 +112,18 @@ namespace Mitetia.Tests
             return main;
         }
 
+        /// <summary>
+        /// Opens the parcel menu of a row of the main list, as a tap on the row does.
+        /// </summary>
+        public static MenuList OpenMenu(PacketList main, int row)
+        {
+            MenuList menu = new MenuList();
+            menu.initialize(PacketList.packets[row].Note, PacketList.packets[row]);
+            menu.Owner = main;
+            menu.Show();
+            return menu;
+        }
+
         public static object Call(object target, string method, params object[] args)
         {
             return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).Invoke(target, args);

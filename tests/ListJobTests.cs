@@ -33,34 +33,12 @@ namespace Mitetia.Tests
             Dialogs.DisposeForms();
         }
 
-        static Packet Add(int company, string note, string number, int status, string url, params string[] prm)
-        {
-            Packet p = new Packet();
-            p.Company = company;
-            p.Note = note;
-            p.Number = number;
-            p.Status = status;
-            p.NativeUrl = url;
-            p.Params = prm;
-            p.RsId = PacketHelper.addPacket(p);
-            return p;
-        }
-
         static PacketList Three()
         {
-            Add(Company.DHL, "Beta", "N1", 201, "");
-            Add(Company.DHL, "Alpha", "N2", 204, "");
-            Add(Company.DHL, "Gamma", "BX3", 200, "");
+            TestDatabase.Add(Company.DHL, "Beta", "N1", 201, "");
+            TestDatabase.Add(Company.DHL, "Alpha", "N2", 204, "");
+            TestDatabase.Add(Company.DHL, "Gamma", "BX3", 200, "");
             return Dialogs.OpenMain();
-        }
-
-        static MenuList Menu(PacketList main, int row)
-        {
-            MenuList menu = new MenuList();
-            menu.initialize(PacketList.packets[row].Note, PacketList.packets[row]);
-            menu.Owner = main;
-            menu.Show();
-            return menu;
         }
 
         static string Notes()
@@ -71,10 +49,10 @@ namespace Mitetia.Tests
         [Fact]
         public void EditShowsTheStoredValuesAndCancelWithChangesSaves()
         {
-            Packet p = Add(Company.DHL, "Books", "JJD000390007758", 200, "", "1");
+            Packet p = TestDatabase.Add(Company.DHL, "Books", "JJD000390007758", 200, "", "1");
             PacketList main = Dialogs.OpenMain();
 
-            Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 2);
+            Dialogs.Call(Dialogs.OpenMenu(main, 0), "list_ItemClick", null, 2);
             PacketCompile edit = UI.compile;
             Assert.Equal("Books", Dialogs.Get<TextBox>(edit, "note").Text);
             Assert.Equal("JJD000390007758", Dialogs.Get<TextBox>(edit, "number").Text);
@@ -82,7 +60,7 @@ namespace Mitetia.Tests
             Assert.Empty(Dialogs.Answer(DialogResult.No, delegate { Dialogs.Call(edit, "menuItemCancel_Click", null, EventArgs.Empty); }));
             Assert.True(edit.IsDisposed);
 
-            Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 2);
+            Dialogs.Call(Dialogs.OpenMenu(main, 0), "list_ItemClick", null, 2);
             edit = UI.compile;
             Dialogs.Get<TextBox>(edit, "note").Text = "Books red";
             Dialogs.Get<ComboBox>(edit, "radiop0").SelectedIndex = 0;
@@ -107,12 +85,12 @@ namespace Mitetia.Tests
             string log = Path.Combine(service.DataDir, "browser.log");
             Environment.SetEnvironmentVariable("PATH", Path.Combine(root, "stubs/browser") + ":" + Environment.GetEnvironmentVariable("PATH"));
             Environment.SetEnvironmentVariable("BROWSER_LOG", log);
-            Add(Company.DHL, "With", "1", 200, "http://www.tracker.example/track?c=1&id=1");
-            Add(Company.DHL, "Without", "2", 200, "");
+            TestDatabase.Add(Company.DHL, "With", "1", 200, "http://www.tracker.example/track?c=1&id=1");
+            TestDatabase.Add(Company.DHL, "Without", "2", 200, "");
             PacketList main = Dialogs.OpenMain();
 
-            Dialogs.Call(Menu(main, 1), "list_ItemClick", null, 3);
-            Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 3);
+            Dialogs.Call(Dialogs.OpenMenu(main, 1), "list_ItemClick", null, 3);
+            Dialogs.Call(Dialogs.OpenMenu(main, 0), "list_ItemClick", null, 3);
             for (int i = 0; i < 50 && !File.Exists(log); i++) Dialogs.Pump(100);
             Dialogs.Pump(300);
             Assert.Equal(new[] { "http://www.tracker.example/track?c=1&id=1" }, File.ReadAllLines(log));
@@ -121,12 +99,12 @@ namespace Mitetia.Tests
         [Fact]
         public void DeleteAndDeleteAllAskFirst()
         {
-            Add(Company.DHL, "A", "1", 200, "");
-            Add(Company.DHL, "B", "2", 200, "");
-            Add(Company.DHL, "C", "3", 200, "");
+            TestDatabase.Add(Company.DHL, "A", "1", 200, "");
+            TestDatabase.Add(Company.DHL, "B", "2", 200, "");
+            TestDatabase.Add(Company.DHL, "C", "3", 200, "");
             PacketList main = Dialogs.OpenMain();
 
-            MenuList menu = Menu(main, 1);
+            MenuList menu = Dialogs.OpenMenu(main, 1);
             var texts = Dialogs.Answer(DialogResult.Cancel, delegate { Dialogs.Call(menu, "list_ItemClick", null, 4); });
             Assert.Contains("\"B\"", texts.Single());
             Assert.Equal(3, PacketHelper.getPacketsCount());
@@ -134,7 +112,7 @@ namespace Mitetia.Tests
             Assert.Equal("A,C", Notes());
             Assert.Equal(2, PacketHelper.getPacketsCount());
 
-            Assert.Single(Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(Menu(main, 0), "list_ItemClick", null, 5); }));
+            Assert.Single(Dialogs.Answer(DialogResult.OK, delegate { Dialogs.Call(Dialogs.OpenMenu(main, 0), "list_ItemClick", null, 5); }));
             Assert.Empty(PacketList.packets);
             Assert.Equal(0, PacketHelper.getPacketsCount());
         }
@@ -208,7 +186,7 @@ namespace Mitetia.Tests
         [Fact]
         public void UnregisteredCopyAtTheLimitGetsTheNoticeAndListsAtMostTheLimit()
         {
-            for (int i = 0; i <= Config.LIMIT_PACKET_COUNT; i++) Add(Company.DHL, "P" + i, "" + i, 200, "");
+            for (int i = 0; i <= Config.LIMIT_PACKET_COUNT; i++) TestDatabase.Add(Company.DHL, "P" + i, "" + i, 200, "");
             PacketList main = Dialogs.OpenMain();
             Assert.Equal(Config.LIMIT_PACKET_COUNT, PacketList.packets.Length);
 

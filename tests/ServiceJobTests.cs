@@ -31,19 +31,6 @@ namespace Mitetia.Tests
             Dialogs.DisposeForms();
         }
 
-        static Packet Add(int company, string note, string number, int status, params string[] prm)
-        {
-            Packet p = new Packet();
-            p.Company = company;
-            p.Note = note;
-            p.Number = number;
-            p.Status = status;
-            p.LoadEvent = true;
-            p.Params = prm;
-            p.RsId = PacketHelper.addPacket(p);
-            return p;
-        }
-
         void Ship(string line)
         {
             File.AppendAllText(Path.Combine(service.DataDir, "shipments.txt"), line + "\n");
@@ -63,11 +50,7 @@ namespace Mitetia.Tests
 
         static void Menu(PacketList main, int row, int item)
         {
-            MenuList menu = new MenuList();
-            menu.initialize(PacketList.packets[row].Note, PacketList.packets[row]);
-            menu.Owner = main;
-            menu.Show();
-            Dialogs.Call(menu, "list_ItemClick", null, item);
+            Dialogs.Call(Dialogs.OpenMenu(main, row), "list_ItemClick", null, item);
         }
 
         static string Row(PacketList main, int row)
@@ -135,11 +118,11 @@ namespace Mitetia.Tests
         [Fact]
         public void UpdateRefreshesAndCaptchaCarriersGoThroughTheTypedCode()
         {
-            Add(Company.UPS, "Shoes", "1ZUPDATE", 200);
-            Add(Company.ChinaPost, "Tea", "RRUPDATE", 200);
+            TestDatabase.Add(Company.UPS, "Shoes", "1ZUPDATE", 200, "");
+            TestDatabase.Add(Company.ChinaPost, "Tea", "RRUPDATE", 200, "");
             Ship("6|1ZUPDATE|2024-05-08 09:15|Köln|Arrived at facility|202");
             Ship("33|RRUPDATE|2024-05-02 08:30|Shanghai|Departed|201");
-            Add(Company.DHL, "Lost", "JJDLOST", 201, "0");
+            TestDatabase.Add(Company.DHL, "Lost", "JJDLOST", 201, "", "0");
             PacketList main = Dialogs.OpenMain();
 
             Menu(main, 0, 1);
@@ -179,7 +162,7 @@ namespace Mitetia.Tests
         [Fact]
         public void DetailShowsTheFieldsAndTheEventHistory()
         {
-            Add(Company.UPS, "Shoes", "1ZDETAIL", 200);
+            TestDatabase.Add(Company.UPS, "Shoes", "1ZDETAIL", 200, "");
             Ship("6|1ZDETAIL|2024-05-06 18:03|Louisville, KY|Origin scan|200");
             Ship("6|1ZDETAIL|2024-05-07 02:41|Anchorage|Departed from facility|201");
             PacketList main = Dialogs.OpenMain();
@@ -205,9 +188,9 @@ namespace Mitetia.Tests
             Dialogs.Call(main, "menuItemSyn_Click", null, EventArgs.Empty);
             Assert.True(UI.loading.IsDisposed);
 
-            Add(Company.DHL, "Books", "JJDSYN", 204);
-            Add(Company.UPS, "Shoes", "1ZSYN", 201);
-            Add(Company.ChinaPost, "Tea", "RRSYN", 201);
+            TestDatabase.Add(Company.DHL, "Books", "JJDSYN", 204, "");
+            TestDatabase.Add(Company.UPS, "Shoes", "1ZSYN", 201, "");
+            TestDatabase.Add(Company.ChinaPost, "Tea", "RRSYN", 201, "");
             Ship("1|JJDSYN|2024-05-03 13:20|Köln|Delivered|204");
             Ship("6|1ZSYN|2024-05-08 09:15|Köln|At the pickup station|203");
             main.fillList(false);
@@ -231,8 +214,8 @@ namespace Mitetia.Tests
             Config.getInstance().Auto_update_sound = Path.Combine(service.DataDir, "ding.wav");
             Config.getInstance().Auto_update_vibrate = true;
             ConfigHelper.updateConfig(Config.getInstance());
-            Add(Company.UPS, "Shoes", "1ZAUTO", 201);
-            Add(Company.ChinaPost, "Tea", "RRAUTO", 201);
+            TestDatabase.Add(Company.UPS, "Shoes", "1ZAUTO", 201, "");
+            TestDatabase.Add(Company.ChinaPost, "Tea", "RRAUTO", 201, "");
             Ship("6|1ZAUTO|2024-05-09 10:00|Köln|Picked up by recipient|204");
             DateTime start = DateTime.Now;
             PacketList main = Dialogs.OpenMain();

@@ -1,4 +1,5 @@
 using System.IO;
+using Mitetia.data;
 using Mitetia.db;
 using Mitetia.utils;
 using Xunit;
@@ -24,6 +25,23 @@ namespace Mitetia.Tests
             File.Delete(Path);
             Mitetia.data.Config.getInstance().setConfig(new Mitetia.data.Config());
             Locale.init("en-US");
+        }
+
+        /// <summary>
+        /// Stores a parcel straight in the database, with its event history asked for.
+        /// </summary>
+        public static Packet Add(int company, string note, string number, int status, string url, params string[] prm)
+        {
+            Packet p = new Packet();
+            p.Company = company;
+            p.Note = note;
+            p.Number = number;
+            p.Status = status;
+            p.NativeUrl = url;
+            p.Params = prm;
+            p.LoadEvent = true;
+            p.RsId = PacketHelper.addPacket(p);
+            return p;
         }
     }
 }
