@@ -101,19 +101,19 @@ namespace Mitetia
 
             if (flag == FLAG_BACKUP_UPLOAD)
             {
-                // Values are joined as they are, not URL-encoded, so an '&' or '=' in the user
-                // name, password or backup text changes how the fields split.
-                rawdata.Append(utils.QueryHelper.PARAM_USER + "=" + username + "&");
-                rawdata.Append(utils.QueryHelper.PARAM_PWD + "=" + password + "&");
+                // Values are URL-encoded, so an '&', '=' or '+' in the user name, password or
+                // backup text stays inside its field.
+                rawdata.Append(utils.QueryHelper.PARAM_USER + "=" + utils.URLEncoder.UrlEncode1(username) + "&");
+                rawdata.Append(utils.QueryHelper.PARAM_PWD + "=" + utils.URLEncoder.UrlEncode1(password) + "&");
                 rawdata.Append(utils.QueryHelper.PARAM_ISUID + "=" + (isuid ? "1":"0") + "&");
                 // Both branches ask for output format 6, the XML reply that finish() parses.
                 rawdata.Append(utils.QueryHelper.PARAM_OUTPUTFORMAT + "=" + 6 + "&");
-                rawdata.Append(utils.QueryHelper.PARAM_DATA + "=" + "<raw>" + bak + "</raw>" + "&");
+                rawdata.Append(utils.QueryHelper.PARAM_DATA + "=" + utils.URLEncoder.UrlEncode1("<raw>" + bak + "</raw>") + "&");
             }
             else
             {
-                rawdata.Append(utils.QueryHelper.PARAM_USER + "=" + username + "&");
-                rawdata.Append(utils.QueryHelper.PARAM_PWD + "=" + password + "&");
+                rawdata.Append(utils.QueryHelper.PARAM_USER + "=" + utils.URLEncoder.UrlEncode1(username) + "&");
+                rawdata.Append(utils.QueryHelper.PARAM_PWD + "=" + utils.URLEncoder.UrlEncode1(password) + "&");
                 rawdata.Append(utils.QueryHelper.PARAM_ISUID + "=" + (isuid ? "1" : "0") + "&");
                 rawdata.Append(utils.QueryHelper.PARAM_OUTPUTFORMAT + "=" + 6 + "&");
                 rawdata.Append(utils.QueryHelper.PARAM_QUERY + "=1&");

@@ -64,6 +64,13 @@ namespace Mitetia
 				Config.getInstance().Issave = true;
 				ConfigHelper.updateConfig(Config.getInstance());
 			}
+			else
+			{
+				Config.getInstance().Username = "";
+				Config.getInstance().Password = "";
+				Config.getInstance().Issave = false;
+				ConfigHelper.updateConfig(Config.getInstance());
+			}
 
 			Hide();
 			((BackupMenu)Owner).process(

@@ -179,9 +179,9 @@ namespace Mitetia
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_dhl_swiss1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_dhl_swiss2"));
                     radiop0.SelectedIndex = 0;
-                    if (arr.Length > 0 && arr[0].Equals("1"))
+                    if (arr.Length > 0)
                     {
-                        radiop0.SelectedIndex = 1;
+                        radiop0.SelectedIndex = Int32.Parse(arr[0]);
                     }
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
@@ -1699,7 +1699,8 @@ namespace Mitetia
             {
                 // noteorg, numberorg and loadeventorg are only set for stored packets, which is
                 // why only this branch reads them.
-                if (!this.note.Text.Equals(this.noteorg) || !this.number.Text.Equals(this.numberorg)||this.loadeventorg!=this.loadEvent.Checked)
+                // A gray note is the hint, so it counts as the empty note it stands for.
+                if (!(this.note.ForeColor == System.Drawing.SystemColors.GrayText ? "" : this.note.Text).Equals(this.noteorg) || !this.number.Text.Equals(this.numberorg)||this.loadeventorg!=this.loadEvent.Checked)
                 {
                     return true;
                 }

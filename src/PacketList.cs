@@ -513,6 +513,11 @@ namespace Mitetia
         public void synchronize(Packet packet)
         {
             this.packet = packet;
+            // A timer still waiting from an earlier request is stopped, so only this one ticks.
+            if (aTimer != null)
+            {
+                aTimer.Enabled = false;
+            }
             aTimer = null;
             aTimer = new System.Windows.Forms.Timer();
             aTimer.Tick += new EventHandler(TimerEventProcessorSynchronize);

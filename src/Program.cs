@@ -8,7 +8,7 @@ namespace Mitetia
         /// <summary>
         /// The main entry point for the application.
         /// </summary>
-        [MTAThread]
+        [STAThread]
         static void Main()
         {
             // Held in UI.packetlist so other forms can reach the main list, for example to refill

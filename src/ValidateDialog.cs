@@ -105,6 +105,9 @@ namespace Mitetia
 	 					byte[] bitmapArray = Mitetia.utils.Base64.DecoderBytes(validation.Image);
 						System.Drawing.Bitmap bitmap = new Bitmap(new System.IO.MemoryStream(bitmapArray));
 						resizeCapatcha(bitmap.Width, bitmap.Height);
+						if(captcha.BackgroundImage != null){
+							captcha.BackgroundImage.Dispose();
+						}
 						captcha.BackgroundImage = bitmap;
 	 				}else if(validation.Code == Mitetia.data.Status.CompanyNotFoundCaptcha){
 	 					code.Text = "";
@@ -165,9 +168,9 @@ namespace Mitetia
 
 		void btnOk_Click(object sender, System.EventArgs e)
 		{
-			// Either test counts as "no code entered". Typing the hint text itself is also
-			// rejected.
-			if(this.code.ForeColor == System.Drawing.SystemColors.GrayText || code.Text.Trim().Equals(Mitetia.utils.Locale.get("hint_validate_casesensitive"))){
+			// Any of these counts as "no code entered": the gray hint, an empty box (as a reloaded
+			// captcha leaves it) or the hint text typed itself.
+			if(this.code.ForeColor == System.Drawing.SystemColors.GrayText || code.Text.Trim().Equals("") || code.Text.Trim().Equals(Mitetia.utils.Locale.get("hint_validate_casesensitive"))){
 				AlertFactory.createWarningAlert(Mitetia.utils.Locale.get("message_validate_fillcode"), 1000);
 			}else{
 				// validation stays null until a captcha response has been decoded.

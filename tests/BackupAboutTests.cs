@@ -82,6 +82,18 @@ namespace Mitetia.Tests
             Assert.Equal(new[] { "Your parcels have been restored." }, Login("tester", "secret", false));
             Assert.Equal(new[] { "Books", "Gift", "Shoes", "Tea" }, PacketList.packets.Select(p => p.Note).OrderBy(n => n).ToArray());
             Assert.Equal(4, PacketHelper.getPacketsCount());
+            Assert.False(ConfigHelper.getConfig().Issave);
+            Assert.Equal("", ConfigHelper.getConfig().Password);
+
+            // '&', '=', '+' and '%' in the user name, password and parcels reach the service as typed.
+            System.IO.File.AppendAllText(System.IO.Path.Combine(service.DataDir, "accounts.txt"), "ann&bob|a=b&c+d 100%\n");
+            PacketHelper.addPacket(P(6, "Shoes & socks", "1Z999AA10123456785"));
+            Dialogs.Call(main, "menuItemBackup_Click", main, EventArgs.Empty);
+            menu = UI.backupmenu;
+            Dialogs.Call(menu, "upload_Click", menu, EventArgs.Empty);
+            Assert.Equal("", Dialogs.Get<TextBox>(UI.dialoglogin, "username").Text);
+            Assert.Equal(new[] { "Your parcels have been uploaded." }, Login("ann&bob", "a=b&c+d 100%", false));
+            Assert.Contains("<n>Shoes & socks</n>", System.IO.File.ReadAllText(System.IO.Path.Combine(service.DataDir, "backups/ann_bob.xml")));
             main.Dispose();
         }
 

@@ -76,6 +76,11 @@ namespace Mitetia.Tests
             Assert.Equal("Books red", PacketList.packets[0].Note);
             Assert.StartsWith("Books red [", Dialogs.Get<TouchListBox>(main, "list").Items[0].Text);
             Assert.Contains("id=JJD000390007758", service.Log);
+
+            TestDatabase.Add(Company.DHL_SWISS, "Watch", "CH123", 200, "", "3");
+            main.fillList(false);
+            Dialogs.Call(Dialogs.OpenMenu(main, 1), "list_ItemClick", null, 2);
+            Assert.Equal(3, Dialogs.Get<ComboBox>(UI.compile, "radiop0").SelectedIndex);
         }
 
         [Fact]

@@ -128,6 +128,12 @@ namespace Mitetia.Tests
             Menu(main, 0, 1);
             Until(() => PacketList.packets[0].Status == 202);
             Assert.StartsWith("Arrived at facility (Köln)", Row(main, 0));
+            // Two requests within the 800 ms wait refresh the parcel once, not on every tick after.
+            int asked = Regex.Matches(service.Log, "id=1ZUPDATE ").Count;
+            main.synchronize(PacketList.packets[0]);
+            main.synchronize(PacketList.packets[0]);
+            Dialogs.Pump(3000);
+            Assert.Equal(asked + 1, Regex.Matches(service.Log, "id=1ZUPDATE ").Count);
             for (int i = 1; i <= 2; i++)
             {
                 UI.loading = null;

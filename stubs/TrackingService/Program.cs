@@ -151,18 +151,11 @@ namespace TrackingService
         }
 
         /// <summary>
-        /// Splits key=value pairs. The backup data d is sent last and unencoded, so it runs to the
-        /// end of the query (less the client's trailing '&amp;') and may hold '&amp;' itself.
+        /// Splits key=value pairs; the client URL-encodes the values.
         /// </summary>
         static Dictionary<string, string> ParseQuery(string query)
         {
             Dictionary<string, string> result = new Dictionary<string, string>();
-            int data = query.StartsWith("d=") ? 0 : query.IndexOf("&d=");
-            if (data >= 0)
-            {
-                result["d"] = Decode(query.Substring(data == 0 ? 2 : data + 3).TrimEnd('&'));
-                query = query.Substring(0, data);
-            }
             foreach (string pair in query.Split('&'))
             {
                 int eq = pair.IndexOf('=');
@@ -176,7 +169,7 @@ namespace TrackingService
 
         /// <summary>
         /// Percent-decoding per byte, then UTF-8. The client writes a byte below 0x10 with one hex
-        /// digit ("%a"), so one or two digits are taken. '+' stays '+' (Base64 text in backups).
+        /// digit ("%a"), so one or two digits are taken. '+' stays '+'.
         /// </summary>
         static string Decode(string text)
         {
