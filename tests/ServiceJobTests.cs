@@ -226,7 +226,7 @@ namespace Mitetia.Tests
             {
                 Assert.True(PacketList.llTimer.Enabled);
                 Assert.InRange(PacketList.llTimer.FirstEventTime, start.AddMinutes(3), DateTime.Now.AddMinutes(3));
-                Assert.Equal(TimeSpan.FromMinutes(3), PacketList.llTimer.Interval);
+                Assert.Equal(TimeSpan.FromMinutes(30), PacketList.llTimer.Interval);
 
                 // The timer's first event is brought forward to now; it then ticks on its own thread.
                 PacketList.llTimer.Enabled = false;
@@ -234,6 +234,9 @@ namespace Mitetia.Tests
                 var texts = Dialogs.Answer(DialogResult.OK, delegate
                 {
                     PacketList.llTimer.Enabled = true;
+                    // The query goes out from the worker while the UI thread is busy.
+                    for (int i = 0; i < 100 && !service.Log.Contains("id=1ZAUTO"); i++) System.Threading.Thread.Sleep(100);
+                    Assert.Contains("id=1ZAUTO", service.Log);
                     Until(() => Dialogs.Notices.Count > 0 && Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name == "Bubble"));
                 });
                 Assert.Empty(texts);

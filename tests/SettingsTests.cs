@@ -246,11 +246,11 @@ namespace Mitetia.Tests
                 OpenNETCF.WindowsCE.LargeIntervalTimer timer = PacketList.llTimer;
                 Assert.InRange((timer.FirstEventTime - before).TotalSeconds, seconds[i] / 10.0 - 1, seconds[i] / 10.0 + 1);
                 Assert.False(timer.OneShot);
-                // The middle entries are their index in hours; the first repeats every 3 minutes.
+                // The middle entries are their index in hours.
                 int last = names.Length - 1;
                 Assert.Equal(i == 0 ? "30 minutes" : i == last ? "1 day" : i == 1 ? "1 hour" : i + " hours", names[i]);
-                Assert.Equal(i == 0 ? TimeSpan.FromMinutes(3) : i == last ? TimeSpan.FromDays(1) : TimeSpan.FromHours(i), timer.Interval);
-                Assert.Equal(i == 0 ? 1800 : timer.Interval.TotalSeconds, seconds[i]);
+                Assert.Equal(i == 0 ? TimeSpan.FromMinutes(30) : i == last ? TimeSpan.FromDays(1) : TimeSpan.FromHours(i), timer.Interval);
+                Assert.Equal(timer.Interval.TotalSeconds, seconds[i]);
                 new TimeEventHelper().stopSyn(null);
             }
         }

@@ -15,7 +15,7 @@ namespace Mitetia.utils
 {
     /// <summary>
     /// Hidden form that drives the periodic background sync of undelivered parcels; it derives from
-    /// Form so the worker can marshal each request back to the UI thread with Invoke.
+    /// Form so the worker can marshal each reply back to the UI thread with Invoke.
     /// </summary>
     class TimeEventHelper : Form
     {
@@ -23,6 +23,7 @@ namespace Mitetia.utils
         
         private Packet[] packets = new Packet[0];
         private string postData = "";
+        private byte[] content;
         private Notification notification;
         /// <summary>
         /// Index of the next parcel to sync, counting down from the last element; it is static, so
@@ -41,7 +42,7 @@ namespace Mitetia.utils
         {
             try
             {
-                //Interval: 30分钟 1小时 3小时 6小时 12小时 1天
+                //Interval: 30分钟 1小时 2..12小时 1天
                 this.main = main;
                 // This form is never shown; its handle is made here on the UI thread so the
                 // worker's Invoke has a window to marshal to.
@@ -56,8 +57,7 @@ namespace Mitetia.utils
 
                 if (Config.getInstance().Auto_update_interval == 0)  //30 Minute
                 {
-                    // Index 0 gets a fixed 3 minute repeat rather than the configured interval.
-                    PacketList.llTimer.Interval = new System.TimeSpan(0, 3, 0);
+                    PacketList.llTimer.Interval = new System.TimeSpan(0, 30, 0);
                 } 
                 else if (Config.getInstance().Auto_update_interval == UpdateIntervalList.IntervalValues.Length - 1) //1 Day
                 {
@@ -216,9 +216,8 @@ namespace Mitetia.utils
 
         private void connectContiue()
         {
-            // If there is no reply, the chain stops here and the remaining parcels wait for the
-            // next tick.
-            byte[] content = ConnectionManager.Get(QueryHelper.URL, postData, true);
+            // content was fetched by the worker; if there is no reply, the chain stops here and
+            // the remaining parcels wait for the next tick.
             if (content != null)
             {
                 string str = Encoding.UTF8.GetString(content, 0, content.Length);
@@ -235,11 +234,11 @@ namespace Mitetia.utils
         {
         }
 
-        // this is running on a seperate thread, so the work is marshalled to the UI thread
+        // this is running on a seperate thread: the request runs here, and only the handling of
+        // its reply is marshalled to the UI thread
         private void DoWorkProcSyncContinue(object sender, OpenNETCF.ComponentModel.DoWorkEventArgs e)
         {
-            // The network call runs inside Invoke, so it blocks the UI thread rather than the
-            // worker thread.
+            content = ConnectionManager.Get(QueryHelper.URL, postData, true);
             Invoke(new MethodInvoker(delegate
             {
                 connectContiue();
