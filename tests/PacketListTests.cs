@@ -21,6 +21,8 @@ namespace Mitetia.Tests
             Assert.Equal(ads, SmartMad.CSmartMad.m_totalAds);
             Dialogs.Pump(1000);
             Assert.Equal(ads + 1, SmartMad.CSmartMad.m_totalAds);
+            // The ad that the finalizer ends is the one it started.
+            Assert.Equal("YOUR_SMARTMAD_REGISTER_ID", Dialogs.Get<string>(Dialogs.Get<SmartMad.CSmartMad>(main, "adControl"), "m_strAd"));
             Assert.Empty(PacketList.packets);
             Assert.Equal("Quit", main.Menu.MenuItems[1].Text);
             Assert.Equal("en-US", Config.getInstance().Menu);

@@ -80,7 +80,7 @@ namespace SmartMad
         public CSmartMad(string strAppID, bool bDebug, string strAdID, 
             IntPtr hWndParent, Rect rect, Int32 seconds)
         {
-            m_strAd = strAppID;
+            m_strAd = strAdID;
             m_totalAds += 1;
 
             CSmartMadEngine.SmartMadInit(strAppID, bDebug);
@@ -90,7 +90,7 @@ namespace SmartMad
         public CSmartMad(string strAppID, bool bDebug, string strAdID,
             IntPtr hWndParent, Rect rect, Int32 seconds, AdSizeType adsizeType)
         {
-            m_strAd = strAppID;
+            m_strAd = strAdID;
             m_totalAds += 1;
 
             CSmartMadEngine.SmartMadInit(strAppID, bDebug);
@@ -111,8 +111,7 @@ namespace SmartMad
             }
             else
             {
-                // Passes m_strAd, which holds the app ID given to the constructor, not the ad ID
-                // given to StartAd.
+                // Passes m_strAd, the ad ID given to StartAd.
                 CSmartMadEngine.EndAd(m_strAd);
             }
         }
