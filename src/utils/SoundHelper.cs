@@ -59,7 +59,7 @@ namespace Mitetia.utils
                 // same alias.
                 mciSendString("close midi", "", 0, 0);
                 // open the new file
-                mciSendString("open sequencer!" + midiFile + " alias midi", "", 0, 0);
+                mciSendString("open \"" + midiFile + "\" type sequencer alias midi", "", 0, 0);
                 // play it
                 int rc = mciSendString("play midi", "", 0, 0);
                 // True only when MCI reports 0 for the play command.
@@ -76,6 +76,8 @@ namespace Mitetia.utils
             PlaySound(filename, IntPtr.Zero, (int)SND.FILENAME);
         }
 
+        static GCHandle wavHandle;
+
         public static void PlaySoundResource(string filename)
         {
 
@@ -84,7 +86,6 @@ namespace Mitetia.utils
 
             Stream mp3File = Assembly.GetExecutingAssembly().GetManifestResourceStream(resource + "." + filename);
 
-            AlertFactory.createInfoAlert(resource + "." + filename);
             if (mp3File == null)
             {
                 AlertFactory.createInfoAlert(resource + "." + filename);
@@ -93,8 +94,16 @@ namespace Mitetia.utils
             {
                 byte[] wavData = new byte[mp3File.Length];
                 mp3File.Read(wavData, 0, (int)mp3File.Length);
-                // ASYNC with MEMORY plays from the byte buffer and returns at once.
+                mp3File.Close();
+                // ASYNC with MEMORY plays from the byte buffer and returns at once, so the buffer
+                // stays pinned while it plays; the next play, which stops this sound, frees it.
+                GCHandle playing = wavHandle;
+                wavHandle = GCHandle.Alloc(wavData, GCHandleType.Pinned);
                 PlaySound(wavData, IntPtr.Zero, SND_ASYNC | SND_MEMORY);
+                if (playing.IsAllocated)
+                {
+                    playing.Free();
+                }
             }
         }
 
