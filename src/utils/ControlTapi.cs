@@ -49,23 +49,31 @@ namespace Mitetia.utils
         public static string GetIMSINumber()
         {
             string imsi = "";
+            Tapi tapi = null;
+            Line l = null;
             // Any failure while opening the line or reading info yields an empty string rather
             // than an exception.
             try
             {
-                Tapi tapi = new Tapi();
+                tapi = new Tapi();
                 tapi.Initialize();
-                Line l = tapi.CreateLine(0, LINEMEDIAMODE.INTERACTIVEVOICE, LINECALLPRIVILEGE.MONITOR);
+                l = tapi.CreateLine(0, LINEMEDIAMODE.INTERACTIVEVOICE, LINECALLPRIVILEGE.MONITOR);
                 ControlTapi h = new ControlTapi();
                 GeneralInfo info = h.GetGeneralInfo(l);
                 imsi = info.SubscriberNumber;
-
-                l.Dispose();
-                tapi.Shutdown();
             }
             catch
             {
                 imsi = "";
+            }
+            finally
+            {
+                if (tapi != null)
+                {
+                    if (l != null)
+                        l.Dispose();
+                    tapi.Shutdown();
+                }
             }
             return imsi;
         }
