@@ -86,6 +86,29 @@ namespace Mitetia.Tests
         }
 
         [Fact]
+        public void UploadThenRestoreKeepsAmpersandsAndAngleBracketsOfNoteAndNumber()
+        {
+            TestDatabase.Reset();
+            PacketList main = Dialogs.OpenMain();
+            PacketHelper.addPacket(P(1, "Tom & Jerry <2>", "JJD<7>&8"));
+
+            Dialogs.Call(main, "menuItemBackup_Click", main, EventArgs.Empty);
+            BackupMenu menu = UI.backupmenu;
+            Dialogs.Call(menu, "upload_Click", menu, EventArgs.Empty);
+            Assert.Equal(new[] { "Your parcels have been uploaded." }, Login("tester", "secret", false));
+
+            PacketsDbAdapter.Instance.clearData();
+            main.fillList(false);
+            Dialogs.Call(main, "menuItemBackup_Click", main, EventArgs.Empty);
+            menu = UI.backupmenu;
+            Dialogs.Call(menu, "restore_Click", menu, EventArgs.Empty);
+            Assert.Equal(new[] { "Your parcels have been restored." }, Login("tester", "secret", false));
+            Assert.Equal("Tom & Jerry <2>", PacketList.packets.Single().Note);
+            Assert.Equal("JJD<7>&8", PacketList.packets.Single().Number);
+            main.Dispose();
+        }
+
+        [Fact]
         public void RestoreSkipsDuplicatesAndStopsAtTheUnregisteredCap()
         {
             TestDatabase.Reset();

@@ -37,5 +37,24 @@ namespace Mitetia.Tests
                 rest.ShowDialog();
             }
         }
+
+        [Fact]
+        public void OpeningTheDatabaseWithStoredParcelsLeavesItOpenToOtherWriters()
+        {
+            TestDatabase.Reset();
+            TestDatabase.Add(Company.UPS, "Shoes", "1ZSTART", 201, "");
+            PacketsDbAdapter.Instance.close();
+            System.Data.SQLite.SQLiteConnection.ClearAllPools();
+            Assert.Equal(1, PacketsDbAdapter.Instance.getDataCount());
+
+            using (System.Data.SQLite.SQLiteConnection other = new System.Data.SQLite.SQLiteConnection("Data Source=" + TestDatabase.Path + ";Default Timeout=1"))
+            {
+                other.Open();
+                System.Data.SQLite.SQLiteCommand update = other.CreateCommand();
+                update.CommandText = "UPDATE packater SET note = 'Boots'";
+                Assert.Equal(1, update.ExecuteNonQuery());
+            }
+            Assert.Equal("Boots", PacketsDbAdapter.Instance.fetchAll(true, 0, PacketList.SORT_DATEASC)[0].Note);
+        }
     }
 }

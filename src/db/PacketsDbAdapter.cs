@@ -232,7 +232,7 @@ namespace Mitetia.db
             {
                 SQLiteCommand objCmd = new SQLiteCommand(DB_CHECK);
                 objCmd.Connection = conn;
-                objCmd.ExecuteReader();
+                closeCursor(objCmd.ExecuteReader());
                 objCmd.Parameters.Clear();
 
                 objCmd.Dispose();
@@ -251,7 +251,7 @@ namespace Mitetia.db
             {
                 SQLiteCommand objCmd = new SQLiteCommand(DB_CHECK_V102);
                 objCmd.Connection = conn;
-                objCmd.ExecuteReader();
+                closeCursor(objCmd.ExecuteReader());
                 objCmd.Parameters.Clear();
 
                 objCmd.Dispose();
@@ -272,7 +272,7 @@ namespace Mitetia.db
             {
                 SQLiteCommand objCmd = new SQLiteCommand(DB_CHECK_V107);
                 objCmd.Connection = conn;
-                objCmd.ExecuteReader();
+                closeCursor(objCmd.ExecuteReader());
                 objCmd.Parameters.Clear();
 
                 objCmd.Dispose();
@@ -308,6 +308,10 @@ namespace Mitetia.db
             }
             catch
             {
+            }
+            finally
+            {
+                closeCursor(ret);
             }
 
             return count > 0;
@@ -548,6 +552,7 @@ namespace Mitetia.db
                 {
                     id = rt.GetInt32(rt.GetOrdinal("NewID"));
                 }
+                closeCursor(rt);
 
                 return id;
 
@@ -870,6 +875,7 @@ namespace Mitetia.db
             }
             catch
             {
+                closeCursor(rt);
                 throw;
             }
 
@@ -930,6 +936,7 @@ namespace Mitetia.db
             }
             catch
             {
+                closeCursor(rt);
                 throw;
             }
 
@@ -981,6 +988,7 @@ namespace Mitetia.db
             }
             catch
             {
+                closeCursor(rt);
                 throw;
             }
 
@@ -1056,6 +1064,7 @@ namespace Mitetia.db
             }
             catch
             {
+                closeCursor(rt);
                 throw;
             }
         }

@@ -52,13 +52,14 @@ namespace Mitetia.http{
 		        }
 		        
 		        req.ContentLength = postDataInBytes.Length; 
-		        // Write errors are only logged, and the response is still requested.
+		        // Write errors are logged, then go on to the error alert below, and null is returned.
 		        try{
 			        Stream stOut = req.GetRequestStream(); 
 			        stOut.Write(postDataInBytes, 0, postDataInBytes.Length); 
 			        stOut.Close(); 
 		        }catch(Exception ee){
 		        	System.Console.Write("Write: " + ee.Message);	
+		        	throw;
 		        }
 		        
 		        Stream stIn = req.GetResponse().GetResponseStream();

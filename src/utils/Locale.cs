@@ -117,7 +117,7 @@ namespace Mitetia.utils
             while ((str = reader.ReadLine()) != null)
             {
                 // Remove Tabs in the Beginning
-                str.TrimStart((char[])null);    //" \t"
+                str = str.TrimStart((char[])null);    //" \t"
 
                 //Ignore Empty Lines Or Starting With #
                 if (str.Trim().Length < 1 || str[0] == '#') continue;
@@ -165,7 +165,7 @@ namespace Mitetia.utils
 
             if (!Entrys.ContainsKey(key))
             {
-                return "key";
+                return key;
             }
 
             return (String)Entrys[key];

@@ -128,9 +128,9 @@ namespace Mitetia.utils
         }
 
         /// <summary>
-        /// Only Params go through Base64, so the "&lt;/&gt;" separator and any markup inside them
-        /// cannot break the &lt;pks&gt; structure. decodeData4RawParams undoes this step. LoadEvent
-        /// is written as 1 or 0.
+        /// Note and Number are escaped with f, and Params go through Base64, so the "&lt;/&gt;"
+        /// separator and any markup inside them cannot break the &lt;pks&gt; structure.
+        /// decodeData4RawParams undoes the Base64 step. LoadEvent is written as 1 or 0.
         /// </summary>
         public static string encodeBackFromPackets(Packet[] packets)
         {
@@ -142,8 +142,8 @@ namespace Mitetia.utils
             {
                 buffer.Append("<pk>");
                 buffer.Append("<c>" + packets[i].Company + "</c>");
-                buffer.Append("<n>" + packets[i].Note + "</n>");
-                buffer.Append("<i>" + packets[i].Number + "</i>");
+                buffer.Append("<n>" + f(packets[i].Note) + "</n>");
+                buffer.Append("<i>" + f(packets[i].Number) + "</i>");
                 buffer.Append("<l>" + (packets[i].LoadEvent == true ? 1 : 0) + "</l>");
                 buffer.Append("<s>" + packets[i].Status + "</s>");
                 buffer.Append("<p>" + Base64.Encoder(encodeData4Params(packets[i].Params)) + "</p>");

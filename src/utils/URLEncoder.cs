@@ -36,7 +36,7 @@ namespace Mitetia.utils
             byte[] byStr = System.Text.Encoding.Default.GetBytes(input);
             for (int i = 0; i < byStr.Length; i++)
             {
-                sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+                sb.Append(@"%" + byStr[i].ToString("x2"));
             }
             return (sb.ToString());
         }
@@ -54,7 +54,7 @@ namespace Mitetia.utils
             byte[] byStr = System.Text.Encoding.UTF8.GetBytes(input);
             for (int i = 0; i < byStr.Length; i++)
             {
-                sb.Append(@"%" + Convert.ToString(byStr[i], 16));
+                sb.Append(@"%" + byStr[i].ToString("x2"));
             }
             return (sb.ToString());
         }        

@@ -161,16 +161,16 @@ namespace Mitetia.xml
         }
 
         /// <summary>
-        /// Decodes the five predefined XML entities. "&amp;amp;" is replaced first, so
-        /// "&amp;amp;lt;" becomes "&amp;lt;" and then "&lt;", which decodes it twice.
+        /// Decodes the five predefined XML entities. "&amp;amp;" is replaced last, so
+        /// "&amp;amp;lt;" becomes "&amp;lt;" and is not decoded a second time.
         /// </summary>
         public static string cv(string content)
         {
-            content = content.Replace("&amp;", "&");
             content = content.Replace("&lt;", "<");
             content = content.Replace("&gt;", ">");
             content = content.Replace("&quot;", "\"");
             content = content.Replace("&apos;", "'");
+            content = content.Replace("&amp;", "&");
             return content;
         }
 
@@ -257,29 +257,27 @@ namespace Mitetia.xml
 
                 tags = validation.SelectNodes("image");
                 tag = tags.Item(0);
-                // Image, session and p0 to p3 are taken as raw InnerText without defilter, so any
-                // entity in them stays in its marked form.
-                valid.Image = tag.InnerText;
+                valid.Image = cv(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("session");
                 tag = tags.Item(0);
-                valid.Sesssion = tag.InnerText;
+                valid.Sesssion = cv(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p0");
                 tag = tags.Item(0);
-                valid.P0 = tag.InnerText;
+                valid.P0 = cv(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p1");
                 tag = tags.Item(0);
-                valid.P1 = tag.InnerText;
+                valid.P1 = cv(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p2");
                 tag = tags.Item(0);
-                valid.P2 = tag.InnerText;
+                valid.P2 = cv(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p3");
                 tag = tags.Item(0);
-                valid.P3 = tag.InnerText;
+                valid.P3 = cv(defilter(tag.InnerText));
 
                 return valid;
             }
@@ -384,7 +382,7 @@ namespace Mitetia.xml
 
                     tags = pack.SelectNodes("i");
                     tag = tags.Item(0);
-                    packets[i].Number = tag.InnerText;
+                    packets[i].Number = cv(defilter(tag.InnerText));
 
                     tags = pack.SelectNodes("l");
                     tag = tags.Item(0);

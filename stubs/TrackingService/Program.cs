@@ -175,8 +175,8 @@ namespace TrackingService
         }
 
         /// <summary>
-        /// Percent-decoding per byte, then UTF-8. The client writes a byte below 0x10 with one hex
-        /// digit ("%a"), so one or two digits are taken. '+' stays '+' (Base64 text in backups).
+        /// Percent-decoding per byte, then UTF-8; one or two hex digits are taken. '+' stays '+'
+        /// (Base64 text in backups).
         /// </summary>
         static string Decode(string text)
         {
