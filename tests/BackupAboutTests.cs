@@ -87,13 +87,22 @@ namespace Mitetia.Tests
 
             // '&', '=', '+' and '%' in the user name, password and parcels reach the service as typed.
             System.IO.File.AppendAllText(System.IO.Path.Combine(service.DataDir, "accounts.txt"), "ann&bob|a=b&c+d 100%\n");
-            PacketHelper.addPacket(P(6, "Shoes & socks", "1Z999AA10123456785"));
+            // '&', '<', '>' and '+' in a note or number come back from the restore as they were.
+            PacketsDbAdapter.Instance.clearData();
+            PacketHelper.addPacket(P(1, "Tom & Jerry <2+1>", "JJD<7>&8"));
             Dialogs.Call(main, "menuItemBackup_Click", main, EventArgs.Empty);
             menu = UI.backupmenu;
             Dialogs.Call(menu, "upload_Click", menu, EventArgs.Empty);
             Assert.Equal("", Dialogs.Get<TextBox>(UI.dialoglogin, "username").Text);
             Assert.Equal(new[] { "Your parcels have been uploaded." }, Login("ann&bob", "a=b&c+d 100%", false));
-            Assert.Contains("<n>Shoes & socks</n>", System.IO.File.ReadAllText(System.IO.Path.Combine(service.DataDir, "backups/ann_bob.xml")));
+            PacketsDbAdapter.Instance.clearData();
+            main.fillList(false);
+            Dialogs.Call(main, "menuItemBackup_Click", main, EventArgs.Empty);
+            menu = UI.backupmenu;
+            Dialogs.Call(menu, "restore_Click", menu, EventArgs.Empty);
+            Assert.Equal(new[] { "Your parcels have been restored." }, Login("ann&bob", "a=b&c+d 100%", false));
+            Assert.Equal("Tom & Jerry <2+1>", PacketList.packets.Single().Note);
+            Assert.Equal("JJD<7>&8", PacketList.packets.Single().Number);
             main.Dispose();
         }
 

@@ -168,8 +168,7 @@ namespace TrackingService
         }
 
         /// <summary>
-        /// Percent-decoding per byte, then UTF-8. The client writes a byte below 0x10 with one hex
-        /// digit ("%a"), so one or two digits are taken. '+' stays '+'.
+        /// Percent-decoding per byte, then UTF-8; one or two hex digits are taken. '+' stays '+'.
         /// </summary>
         static string Decode(string text)
         {
