@@ -168,22 +168,17 @@ namespace TrackingService
         }
 
         /// <summary>
-        /// Percent-decoding per byte, then UTF-8; one or two hex digits are taken. '+' stays '+'.
+        /// Percent-decoding per byte ("%" and two hex digits), then UTF-8. '+' stays '+'.
         /// </summary>
         static string Decode(string text)
         {
             MemoryStream bytes = new MemoryStream();
             for (int i = 0; i < text.Length; i++)
             {
-                int digits = 0;
-                while (text[i] == '%' && digits < 2 && i + digits + 1 < text.Length && Uri.IsHexDigit(text[i + digits + 1]))
+                if (text[i] == '%' && i + 2 < text.Length && Uri.IsHexDigit(text[i + 1]) && Uri.IsHexDigit(text[i + 2]))
                 {
-                    digits++;
-                }
-                if (digits > 0)
-                {
-                    bytes.WriteByte(byte.Parse(text.Substring(i + 1, digits), NumberStyles.HexNumber));
-                    i += digits;
+                    bytes.WriteByte(byte.Parse(text.Substring(i + 1, 2), NumberStyles.HexNumber));
+                    i += 2;
                 }
                 else
                 {
