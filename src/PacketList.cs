@@ -570,7 +570,7 @@ namespace Mitetia
         /// </summary>
         public void synChronizeAfterValidation(Packet packet, Validation validations, string codefromuser)
         {
-            string Sesssion = validations.Sesssion;
+            string Sesssion = validations.Session;
             string P0 = validations.P0;
             string P1 = validations.P1;
             string P2 = validations.P2;

@@ -170,7 +170,7 @@ namespace Mitetia.Tests
         {
             Validation valid = PacketHelper.decodeData4Validation("<?xml version=\"1.0\" encoding=\"UTF-8\"?><valid><code>300</code><type>0</type>"
                 + "<image>iVBO</image><session>S1&amp;2</session><p0>a&lt;b&gt;</p0><p1>&quot;x&apos;</p1><p2></p2><p3>AT&amp;T</p3></valid>");
-            Assert.Equal(new[] { "iVBO", "S1&2", "a<b>", "\"x'", "", "AT&T" }, new[] { valid.Image, valid.Sesssion, valid.P0, valid.P1, valid.P2, valid.P3 });
+            Assert.Equal(new[] { "iVBO", "S1&2", "a<b>", "\"x'", "", "AT&T" }, new[] { valid.Image, valid.Session, valid.P0, valid.P1, valid.P2, valid.P3 });
         }
 
         [Fact]

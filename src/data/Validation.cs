@@ -22,7 +22,7 @@ namespace Mitetia.data
         /// </summary>
         private int type = Validation.TYPE_CAPTCHA_IMAGE;
         private string image = "";
-        private string sesssion = "";
+        private string session = "";
         private int code = 302;
         private string p0 = "";
         private string p1 = "";
@@ -35,10 +35,10 @@ namespace Mitetia.data
             set { image = value; }
         }
 
-        public string Sesssion
+        public string Session
         {
-            get { return sesssion; }
-            set { sesssion = value; }
+            get { return session; }
+            set { session = value; }
         }
 
         public int Type

@@ -261,7 +261,7 @@ namespace Mitetia.xml
 
                 tags = validation.SelectNodes("session");
                 tag = tags.Item(0);
-                valid.Sesssion = cv(defilter(tag.InnerText));
+                valid.Session = cv(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p0");
                 tag = tags.Item(0);
