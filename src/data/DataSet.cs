@@ -3,12 +3,12 @@ using Mitetia.ui;
 namespace Mitetia.data
 {
     /// <summary>
-    /// Code starts as PacketList.CODE_NONE, Conent as null and SynPointer as 0 until assigned.
+    /// Code starts as PacketList.CODE_NONE, Content as null and SynPointer as 0 until assigned.
     /// </summary>
     class DataSet
     {
         private int code = PacketList.CODE_NONE;
-        private string conent;
+        private string content;
         private int synPointer;
 
         public DataSet() {
@@ -19,9 +19,9 @@ namespace Mitetia.data
             set { code = value; }
         }
 
-        public string Conent {
-            get { return conent; }
-            set { conent = value; }
+        public string Content {
+            get { return content; }
+            set { content = value; }
         }
 
         public int SynPointer {
