@@ -83,7 +83,7 @@ namespace Mitetia.data
         public Area() {
         }
 
-        private static void an() {
+        private static void loadAreaNames() {
             // Indexed directly by region code, so entry order must follow the numbering above:
             // index 0 is used for GLOBAL and index 30 for MiddleEast.
             area_names = new string[]{
@@ -127,7 +127,7 @@ namespace Mitetia.data
 			};
         }
 
-        private static void ln() {
+        private static void loadLanguageNames() {
 			// Order must match language_values entry for entry.
 			language_names = new string[] {
 					Locale.get("preferences_entries_querylanguage_item999"),
@@ -153,7 +153,7 @@ namespace Mitetia.data
 			};
         }
 
-        private static void mln() {
+        private static void loadMenuLanguageNames() {
 			// Order must match menulanguage_values entry for entry.
 			menulanguage_names = new string[]{
 					Locale.get("preferences_entries_querylanguage_item0"),//0.en_us
@@ -214,9 +214,9 @@ namespace Mitetia.data
         public static Area getInstance() {
             if (instance == null) {
                 instance = new Area();
-                an();
-                ln();
-                mln();
+                loadAreaNames();
+                loadLanguageNames();
+                loadMenuLanguageNames();
                 refresh();
             }
             return instance;
