@@ -28,7 +28,7 @@ namespace Mitetia.xml
             try
             {
                 // Entities are masked before loading. Otherwise LoadXml would decode them, and
-                // then cv could not be applied evenly.
+                // then decodeEntities could not be applied evenly.
                 content = enfilter(content);
 
                 //找到@"<?xml"
@@ -72,15 +72,15 @@ namespace Mitetia.xml
 
                     tags = pack.SelectNodes("laststatus");
                     tag = tags.Item(0);
-                    packets[i].LastStatus = cv(defilter(tag.InnerText));
+                    packets[i].LastStatus = decodeEntities(defilter(tag.InnerText));
 
                     tags = pack.SelectNodes("datestr");
                     tag = tags.Item(0);
-                    packets[i].LastDateStr = cv(defilter(tag.InnerText));
+                    packets[i].LastDateStr = decodeEntities(defilter(tag.InnerText));
 
                     tags = pack.SelectNodes("location");
                     tag = tags.Item(0);
-                    packets[i].Location = cv(defilter(tag.InnerText));
+                    packets[i].Location = decodeEntities(defilter(tag.InnerText));
 
                     tags = pack.SelectNodes("date");
                     tag = tags.Item(0);
@@ -90,7 +90,7 @@ namespace Mitetia.xml
 
                     tags = pack.SelectNodes("url");
                     tag = tags.Item(0);
-                    packets[i].NativeUrl = cv(defilter(tag.InnerText));
+                    packets[i].NativeUrl = decodeEntities(defilter(tag.InnerText));
 
                     XmlNodeList eventlist = pack.SelectNodes("events");
                     XmlNode events = eventlist.Item(0);
@@ -104,15 +104,15 @@ namespace Mitetia.xml
 
                         tags = event2.SelectNodes("datestr");
                         tag = tags.Item(0);
-                        eve.Datestr = cv(defilter(tag.InnerText));
+                        eve.Datestr = decodeEntities(defilter(tag.InnerText));
 
                         tags = event2.SelectNodes("location");
                         tag = tags.Item(0);
-                        eve.Location = cv(defilter(tag.InnerText));
+                        eve.Location = decodeEntities(defilter(tag.InnerText));
 
                         tags = event2.SelectNodes("desc");
                         tag = tags.Item(0);
-                        eve.Desc = cv(defilter(tag.InnerText));
+                        eve.Desc = decodeEntities(defilter(tag.InnerText));
 
                         list.Add(eve);
                     }
@@ -147,8 +147,8 @@ namespace Mitetia.xml
         }
 
         /// <summary>
-        /// Inverse of enfilter. Run on a node's InnerText to restore the entity text before cv
-        /// decodes it.
+        /// Inverse of enfilter. Run on a node's InnerText to restore the entity text before
+        /// decodeEntities decodes it.
         /// </summary>
         public static string defilter(string content)
         {
@@ -164,7 +164,7 @@ namespace Mitetia.xml
         /// Decodes the five predefined XML entities. "&amp;amp;" is replaced last, so
         /// "&amp;amp;lt;" becomes "&amp;lt;" and is not decoded a second time.
         /// </summary>
-        public static string cv(string content)
+        public static string decodeEntities(string content)
         {
             content = content.Replace("&lt;", "<");
             content = content.Replace("&gt;", ">");
@@ -202,15 +202,15 @@ namespace Mitetia.xml
 
                     XmlNodeList tags = event2.SelectNodes("datestr");
                     XmlNode tag = tags.Item(0);
-                    eve.Datestr = cv(defilter(tag.InnerText));
+                    eve.Datestr = decodeEntities(defilter(tag.InnerText));
 
                     tags = event2.SelectNodes("location");
                     tag = tags.Item(0);
-                    eve.Location = cv(defilter(tag.InnerText));
+                    eve.Location = decodeEntities(defilter(tag.InnerText));
 
                     tags = event2.SelectNodes("desc");
                     tag = tags.Item(0);
-                    eve.Desc = cv(defilter(tag.InnerText));
+                    eve.Desc = decodeEntities(defilter(tag.InnerText));
 
                     list.Add(eve);
                 }
@@ -257,27 +257,27 @@ namespace Mitetia.xml
 
                 tags = validation.SelectNodes("image");
                 tag = tags.Item(0);
-                valid.Image = cv(defilter(tag.InnerText));
+                valid.Image = decodeEntities(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("session");
                 tag = tags.Item(0);
-                valid.Session = cv(defilter(tag.InnerText));
+                valid.Session = decodeEntities(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p0");
                 tag = tags.Item(0);
-                valid.P0 = cv(defilter(tag.InnerText));
+                valid.P0 = decodeEntities(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p1");
                 tag = tags.Item(0);
-                valid.P1 = cv(defilter(tag.InnerText));
+                valid.P1 = decodeEntities(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p2");
                 tag = tags.Item(0);
-                valid.P2 = cv(defilter(tag.InnerText));
+                valid.P2 = decodeEntities(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("p3");
                 tag = tags.Item(0);
-                valid.P3 = cv(defilter(tag.InnerText));
+                valid.P3 = decodeEntities(defilter(tag.InnerText));
 
                 return valid;
             }
@@ -321,7 +321,7 @@ namespace Mitetia.xml
 
                 tags = validation.SelectNodes("name");
                 tag = tags.Item(0);
-                backup.Name = cv(defilter(tag.InnerText));
+                backup.Name = decodeEntities(defilter(tag.InnerText));
 
                 tags = validation.SelectNodes("raw");
                 tag = tags.Item(0);
@@ -378,11 +378,11 @@ namespace Mitetia.xml
 
                     tags = pack.SelectNodes("n");
                     tag = tags.Item(0);
-                    packets[i].Note = cv(defilter(tag.InnerText));
+                    packets[i].Note = decodeEntities(defilter(tag.InnerText));
 
                     tags = pack.SelectNodes("i");
                     tag = tags.Item(0);
-                    packets[i].Number = cv(defilter(tag.InnerText));
+                    packets[i].Number = decodeEntities(defilter(tag.InnerText));
 
                     tags = pack.SelectNodes("l");
                     tag = tags.Item(0);
