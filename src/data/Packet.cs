@@ -26,7 +26,7 @@ namespace Mitetia.data
         /// <summary>
         /// A new parcel starts with status 200 until a reply or a backup sets it.
         /// </summary>
-        private int status = 200;
+        private int status = Mitetia.data.Status.Filiale;
         private string note = "";
         private string lastStatus = "";
         private string nativeUrl = "";

@@ -23,7 +23,7 @@ namespace Mitetia.data
         private int type = Validation.TYPE_CAPTCHA_IMAGE;
         private string image = "";
         private string session = "";
-        private int code = 302;
+        private int code = Status.CompanyCaptchaFail;
         private string p0 = "";
         private string p1 = "";
         private string p2 = "";

@@ -755,7 +755,7 @@ namespace Mitetia.db
             + KEY_URL + " , "
             + KEY_EVENT + " , "
             + KEY_LOADEVENT
-            + "   FROM " + DATABASE_TABLE + " WHERE " + KEY_STATUS + "<>" + 204 + " ORDER BY " + order + (limit > 0 ? " LIMIT " + limit : "");
+            + "   FROM " + DATABASE_TABLE + " WHERE " + KEY_STATUS + "<>" + Status.Received + " ORDER BY " + order + (limit > 0 ? " LIMIT " + limit : "");
 
             try
             {
