@@ -298,18 +298,16 @@ namespace Mitetia.data
             // This has 200 slots, one per carrier id from 0 to 199. Any id without an assignment
             // below stays null.
             Colors = new string[200];
-            // Ids 0 to 9 are written as plain numbers. They are the same as AppleStore through
-            // DHL_USA.
-            Colors[0] = "606060";
-            Colors[1] = "fdca00";
-            Colors[2] = "e5002a";
-            Colors[3] = "650198";
-            Colors[4] = "fcb800";
-            Colors[5] = "ff6600";
-            Colors[6] = "340909";
-            Colors[7] = "0099ca";
-            Colors[8] = "ffcc00";
-            Colors[9] = "ffcc00";
+            Colors[AppleStore] = "606060";
+            Colors[DHL] = "fdca00";
+            Colors[DPD] = "e5002a";
+            Colors[Fedex] = "650198";
+            Colors[GLS] = "fcb800";
+            Colors[TNT] = "ff6600";
+            Colors[UPS] = "340909";
+            Colors[HERMES] = "0099ca";
+            Colors[DeutschePost] = "ffcc00";
+            Colors[DHL_USA] = "ffcc00";
             Colors[DHL_GLOBALMAIL] = "ffcc00";
             Colors[USPS] = "064b9b";
             Colors[TTK] = "0064b6";
