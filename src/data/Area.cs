@@ -62,7 +62,7 @@ namespace Mitetia.data
         /// Parallel to language_names: entry i is the code for name i. 999 is the automatic choice
         /// that lan() resolves from the device language. For example, value 3 sits at index 2.
         /// </summary>
-        private int[] language_values = {999, 0, 3, 4, 5, 18, 10, 8, 1, 20, 9, 13, 12, 19, 17, 11, 16, 15};
+        private int[] language_values = {999, GLOBAL, CHINA, TAIWAN, HONGKONG, Denmark, NETHERLAND, FRANCE, GERMANY, Israel, ITALY, JAPAN, KOREA, Norway, Portugal, RUSSIA, Spain, Sweden};
         /// <summary>
         /// Parallel to menulanguage_names, and read at the same positions as menu_values; all three
         /// arrays must keep 11 entries.
