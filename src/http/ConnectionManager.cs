@@ -47,8 +47,7 @@ namespace Mitetia.http{
 		            postDataInBytes = System.Text.Encoding.UTF8.GetBytes(postData);
 		        }else{
 		        	postDataInBytes = ZipHelper.Zip(postData);
-		        	string base64str = Base64.Encoder(postDataInBytes);
-		        	postDataInBytes = System.Text.Encoding.UTF8.GetBytes(base64str);
+		        	postDataInBytes = System.Text.Encoding.UTF8.GetBytes(Base64.Encoder(postDataInBytes));
 		        }
 		        
 		        req.ContentLength = postDataInBytes.Length; 
