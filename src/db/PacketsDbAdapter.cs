@@ -1290,9 +1290,9 @@ namespace Mitetia.db
         public static int ExecuteNonQuery(String connString, String cmdText, params SQLiteParameter[] parameters)
         {
 
-            using (SQLiteConnection trans = new SQLiteConnection(connString))
+            using (SQLiteConnection connection = new SQLiteConnection(connString))
             {
-                return PacketsDbAdapter.ExecuteNonQuery(trans, cmdText, parameters);
+                return PacketsDbAdapter.ExecuteNonQuery(connection, cmdText, parameters);
             }
 
         }
