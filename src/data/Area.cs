@@ -62,7 +62,7 @@ namespace Mitetia.data
         /// Parallel to language_names: entry i is the code for name i. 999 is the automatic choice
         /// that lan() resolves from the device language. For example, value 3 sits at index 2.
         /// </summary>
-        private int[] language_values = {999, 0, 3, 4, 5, 18, 10, 8, 1, 20, 9, 13, 12, 19, 17, 11, 16, 15};
+        private int[] language_values = {999, GLOBAL, CHINA, TAIWAN, HONGKONG, Denmark, NETHERLAND, FRANCE, GERMANY, Israel, ITALY, JAPAN, KOREA, Norway, Portugal, RUSSIA, Spain, Sweden};
         /// <summary>
         /// Parallel to menulanguage_names, and read at the same positions as menu_values; all three
         /// arrays must keep 11 entries.
@@ -83,7 +83,7 @@ namespace Mitetia.data
         public Area() {
         }
 
-        private static void an() {
+        private static void loadAreaNames() {
             // Indexed directly by region code, so entry order must follow the numbering above:
             // index 0 is used for GLOBAL and index 30 for MiddleEast.
             area_names = new string[]{
@@ -127,7 +127,7 @@ namespace Mitetia.data
 			};
         }
 
-        private static void ln() {
+        private static void loadLanguageNames() {
 			// Order must match language_values entry for entry.
 			language_names = new string[] {
 					Locale.get("preferences_entries_querylanguage_item999"),
@@ -153,7 +153,7 @@ namespace Mitetia.data
 			};
         }
 
-        private static void mln() {
+        private static void loadMenuLanguageNames() {
 			// Order must match menulanguage_values entry for entry.
 			menulanguage_names = new string[]{
 					Locale.get("preferences_entries_querylanguage_item0"),//0.en_us
@@ -214,9 +214,9 @@ namespace Mitetia.data
         public static Area getInstance() {
             if (instance == null) {
                 instance = new Area();
-                an();
-                ln();
-                mln();
+                loadAreaNames();
+                loadLanguageNames();
+                loadMenuLanguageNames();
                 refresh();
             }
             return instance;

@@ -22,8 +22,8 @@ namespace Mitetia.data
         /// </summary>
         private int type = Validation.TYPE_CAPTCHA_IMAGE;
         private string image = "";
-        private string sesssion = "";
-        private int code = 302;
+        private string session = "";
+        private int code = Status.CompanyCaptchaFail;
         private string p0 = "";
         private string p1 = "";
         private string p2 = "";
@@ -35,10 +35,10 @@ namespace Mitetia.data
             set { image = value; }
         }
 
-        public string Sesssion
+        public string Session
         {
-            get { return sesssion; }
-            set { sesssion = value; }
+            get { return session; }
+            set { session = value; }
         }
 
         public int Type

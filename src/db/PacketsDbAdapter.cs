@@ -755,7 +755,7 @@ namespace Mitetia.db
             + KEY_URL + " , "
             + KEY_EVENT + " , "
             + KEY_LOADEVENT
-            + "   FROM " + DATABASE_TABLE + " WHERE " + KEY_STATUS + "<>" + 204 + " ORDER BY " + order + (limit > 0 ? " LIMIT " + limit : "");
+            + "   FROM " + DATABASE_TABLE + " WHERE " + KEY_STATUS + "<>" + Status.Received + " ORDER BY " + order + (limit > 0 ? " LIMIT " + limit : "");
 
             try
             {
@@ -1290,9 +1290,9 @@ namespace Mitetia.db
         public static int ExecuteNonQuery(String connString, String cmdText, params SQLiteParameter[] parameters)
         {
 
-            using (SQLiteConnection trans = new SQLiteConnection(connString))
+            using (SQLiteConnection connection = new SQLiteConnection(connString))
             {
-                return PacketsDbAdapter.ExecuteNonQuery(trans, cmdText, parameters);
+                return PacketsDbAdapter.ExecuteNonQuery(connection, cmdText, parameters);
             }
 
         }
