@@ -16,7 +16,7 @@ namespace Microsoft.Drawing
     /// </summary>
     public enum FillDirection
     {
-        LeftToRight = 0,
-        TopToBottom = 1
+        LeftToRight = Win32Helper.GRADIENT_FILL_RECT_H,
+        TopToBottom = Win32Helper.GRADIENT_FILL_RECT_V
     }
 }

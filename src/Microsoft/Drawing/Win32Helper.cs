@@ -39,7 +39,7 @@ namespace Microsoft.Drawing
 	    /// <param name="y">The Y position</param>
 	    /// <param name="color">The color</param>
 	    public TRIVERTEX(int x, int y, Color color) : 
-		    this(x, y, (ushort) color.R, (ushort) color.G, (ushort) color.B, (ushort) color.A)
+		    this(x, y, color.R, color.G, color.B, color.A)
 	    {
 	    }
 
