@@ -24,7 +24,7 @@ namespace Mitetia.utils
             {
                 Led led = new Led();
                 led.SetLedStatus(1, Led.LedState.On);
-                Thread.Sleep((int)2000);
+                Thread.Sleep(2000);
                 led.SetLedStatus(1, Led.LedState.Off);
             }
             else if (SystemSettings.Platform == WinCEPlatform.Smartphone)

@@ -37,8 +37,8 @@ namespace Mitetia.utils
         /// </summary>
         [DllImport("coredll.dll")]
         public static extern int PlaySound(string pszSound, int hmod, int fdwSound);
-        public const uint SND_ASYNC = (uint)0x000001; // play asynchronously
-        public const uint SND_MEMORY = (uint)0x000004;  // lpszSoundName points to a memory file
+        public const uint SND_ASYNC = 0x000001; // play asynchronously
+        public const uint SND_MEMORY = 0x000004;  // lpszSoundName points to a memory file
 
         [DllImport("CoreDll.dll", SetLastError = true)]
         static extern int PlaySound(string szSound, IntPtr hMod, int flags);
