@@ -78,7 +78,7 @@ namespace Mitetia.utils
         }
 
         /// <summary>
-        /// Each event field is escaped with f so that text from the server cannot break the
+        /// Each event field is escaped with escapeXml so that text from the server cannot break the
         /// &lt;events&gt; markup.
         /// </summary>
         public static string encodeData4Events(List<Event> events)
@@ -89,9 +89,9 @@ namespace Mitetia.utils
             foreach (Event o in events)
             {
                 buffer.Append("<event>");
-                buffer.Append("<datestr>").Append(f(o.Datestr)).Append("</datestr>");
-                buffer.Append("<location>").Append(f(o.Location)).Append("</location>");
-                buffer.Append("<desc>").Append(f(o.Desc)).Append("</desc>");
+                buffer.Append("<datestr>").Append(escapeXml(o.Datestr)).Append("</datestr>");
+                buffer.Append("<location>").Append(escapeXml(o.Location)).Append("</location>");
+                buffer.Append("<desc>").Append(escapeXml(o.Desc)).Append("</desc>");
                 buffer.Append("</event>");
             }
             buffer.Append("</events>");
@@ -155,7 +155,7 @@ namespace Mitetia.utils
         }
 
         // 서버 메시지 표시시 < > 에 대한 처리
-        public static string f(string message)
+        public static string escapeXml(string message)
         {
             // "&" is escaped before the entity replacements, so the "&" inside "&lt;" and the
             // others is not escaped again. "+" goes first as "%2B", and its "%" is left alone by
