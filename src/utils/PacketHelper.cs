@@ -497,37 +497,37 @@ namespace Mitetia.utils
             
 	        	switch (status)
 	        	{
-	        		case 102:
+	        		case Status.CompanyError:
 	        			id = "Mitetia.Properties.ResourcesVGA.status__2";
 	        			break;
-	        		case 302:
+	        		case Status.CompanyCaptchaFail:
 	        			id = "Mitetia.Properties.ResourcesVGA.status__2";
 	        			break;
-	        		case 103:
+	        		case Status.CompanyNotFound:
 	        			id = "Mitetia.Properties.ResourcesVGA.status__3";
 	        			break;
-	        		case 105:
+	        		case Status.InternalError:
 	        			id = "Mitetia.Properties.ResourcesVGA.status__5";
 	        			break;
-	        		case 107:
+	        		case Status.InvalidApikey:
 	        			id = "Mitetia.Properties.ResourcesVGA.status__5";
 	        			break;
-	        		case 200:
+	        		case Status.Filiale:
 	        			id = "Mitetia.Properties.ResourcesVGA.status_0";
 	        			break;
-	        		case 201:
+	        		case Status.Transport:
 	        			id = "Mitetia.Properties.ResourcesVGA.status_1";
 	        			break;
-	        		case 202:
+	        		case Status.Process:
 	        			id = "Mitetia.Properties.ResourcesVGA.status_2";
 	        			break;
-	        		case 203:
+	        		case Status.Packstation:
 	        			id = "Mitetia.Properties.ResourcesVGA.status_3";
 	        			break;
-	        		case 204:
+	        		case Status.Received:
 	        			id = "Mitetia.Properties.ResourcesVGA.status_4";
 	        			break;
-	        		case 205:
+	        		case Status.Exception:
 	        			id = "Mitetia.Properties.ResourcesVGA.status_5";
 	        			break;
 	        		default :
@@ -540,37 +540,37 @@ namespace Mitetia.utils
         	{
 	        	switch (status)
 	        	{
-	        		case 102:
+	        		case Status.CompanyError:
 	        			id = "Mitetia.Properties.Resources.status__2";
 	        			break;
-	        		case 302:
+	        		case Status.CompanyCaptchaFail:
 	        			id = "Mitetia.Properties.Resources.status__2";
 	        			break;
-	        		case 103:
+	        		case Status.CompanyNotFound:
 	        			id = "Mitetia.Properties.Resources.status__3";
 	        			break;
-	        		case 105:
+	        		case Status.InternalError:
 	        			id = "Mitetia.Properties.Resources.status__5";
 	        			break;
-	        		case 107:
+	        		case Status.InvalidApikey:
 	        			id = "Mitetia.Properties.Resources.status__5";
 	        			break;
-	        		case 200:
+	        		case Status.Filiale:
 	        			id = "Mitetia.Properties.Resources.status_0";
 	        			break;
-	        		case 201:
+	        		case Status.Transport:
 	        			id = "Mitetia.Properties.Resources.status_1";
 	        			break;
-	        		case 202:
+	        		case Status.Process:
 	        			id = "Mitetia.Properties.Resources.status_2";
 	        			break;
-	        		case 203:
+	        		case Status.Packstation:
 	        			id = "Mitetia.Properties.Resources.status_3";
 	        			break;
-	        		case 204:
+	        		case Status.Received:
 	        			id = "Mitetia.Properties.Resources.status_4";
 	        			break;
-	        		case 205:
+	        		case Status.Exception:
 	        			id = "Mitetia.Properties.Resources.status_5";
 	        			break;
 	        		default :
@@ -592,22 +592,22 @@ namespace Mitetia.utils
         public static bool hasNewStatus(int statusold, int statusnew, bool considerupdatetime, bool shownoti, bool statusdescsame)
         {
         	// 1. 과거 상태가 200번대이면서 새로운 상태가 200번대인 경우 (정상적인 상태에서는 변화가 있는지 관심 가짐)
-        	if(statusold == 200)
+        	if(statusold == Status.Filiale)
         	{
-        		if(statusnew > 200 && statusnew <= 299)
+        		if(statusnew > Status.Filiale && statusnew <= Status.Other)
         			return true;
         	}
         	
-        	if(statusnew == 107) return true;
+        	if(statusnew == Status.InvalidApikey) return true;
         	
         	// 2. 또는 100번대 오류 상태에서 새로운 100번대 오류 상태
         	switch(statusnew)
         	{
-        		case 101:
-        		case 102:
-	        	case 104:
-	        	case 105:
-				case 302:
+        		case Status.HttpError:
+        		case Status.CompanyError:
+	        	case Status.Unknown:
+	        	case Status.InternalError:
+				case Status.CompanyCaptchaFail:
 		        	if(statusnew == statusold)
 		        	{
 		        		//같은 상태이지만 마지막 업데이트 시간을 고려해야할 경우
@@ -616,7 +616,7 @@ namespace Mitetia.utils
 		        	}
 		        	
 		        	//이전 상태가 정상도착이면 알려줌
-		        	if(considerupdatetime && statusold == 200)
+		        	if(considerupdatetime && statusold == Status.Filiale)
 		        	{
 		        		return true;
 		        	}
@@ -648,7 +648,7 @@ namespace Mitetia.utils
         /// </summary>
         public static string getLastStatus(Packet packet, bool appendLocation)
         {
-        	if(packet.Status >= 200 && packet.Status < 299)
+        	if(packet.Status >= Status.Filiale && packet.Status < Status.Other)
         	{
 				// Status View 로 저장된 메세지
 				string str = packet.LastStatus;
@@ -668,21 +668,21 @@ namespace Mitetia.utils
 			        // Status View 로 저장되진 않았지만 서버에 대한 오류 상태
 			        switch (packet.Status)
 			        {
-			            case 101:
+			            case Status.HttpError:
 			                return Locale.get("message_status_HttpError");
-			            case 102:
+			            case Status.CompanyError:
 			                return Locale.get("message_status_CompanyError");
-			            case 103:
+			            case Status.CompanyNotFound:
 			                return Locale.get("message_status_CompanyNotFound");
-			            case 106:
+			            case Status.CompanyIDInvalid:
 			                return Locale.get("message_status_CompanyIDInvalid");
-			            case 104:
+			            case Status.Unknown:
 			                return Locale.get("message_status_Unknown");
-			            case 105:
+			            case Status.InternalError:
 			                return Locale.get("message_status_InternalError");
-			            case 302:
+			            case Status.CompanyCaptchaFail:
 			                return Locale.get("message_status_CaptchaFail");
-			            case 107:
+			            case Status.InvalidApikey:
 			                return Locale.get("message_status_InvalidApiKey");
 			        }
     			}

@@ -164,7 +164,7 @@ namespace Mitetia.utils
                         int _status = _packets[i].Status;
 
                         // A status of 302 is skipped without any store, UI update or alert.
-                        if (_status == 302)
+                        if (_status == Status.CompanyCaptchaFail)
                         {
                             continue;
                         }
