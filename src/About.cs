@@ -105,7 +105,7 @@ namespace Mitetia
             sb.Append(width + "x" + height+ "\r\n");
            
             sb.Append(Locale.get("label_about_label_internalmemorystatus"));
-            sb.Append(ControlTapi.getInternelMemory() + "\r\n");
+            sb.Append(ControlTapi.getInternalMemory() + "\r\n");
             sb.Append(Locale.get("label_about_label_lastcheckversionddays"));
             sb.Append(getLastCheckDate());
             systeminfo.Text = sb.ToString();

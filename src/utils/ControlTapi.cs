@@ -189,12 +189,12 @@ namespace Mitetia.utils
         }
         #endregion
 
-        #region getInternelMemory
+        #region getInternalMemory
         /// <summary>
         /// Reports the first drive only, as "free/total", or an empty string when no drives are
         /// listed.
         /// </summary>
-        public static string getInternelMemory()
+        public static string getInternalMemory()
         {
             DriveInfo[] driveInfos = DriveInfo.GetDrives();
             if (driveInfos.Length > 0)
