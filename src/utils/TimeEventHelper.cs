@@ -118,7 +118,7 @@ namespace Mitetia.utils
 
         /// <summary>
         /// Recursive walk: the next parcel is started only after the previous reply is handled in
-        /// connectContiue, so requests never overlap; a negative pointer ends the pass.
+        /// connectContinue, so requests never overlap; a negative pointer ends the pass.
         /// </summary>
         public void synchronize(Packet[] packets, int pointer)
         {
@@ -214,7 +214,7 @@ namespace Mitetia.utils
             }
         }
 
-        private void connectContiue()
+        private void connectContinue()
         {
             // content was fetched by the worker; if there is no reply, the chain stops here and
             // the remaining parcels wait for the next tick.
@@ -241,7 +241,7 @@ namespace Mitetia.utils
             content = ConnectionManager.Get(QueryHelper.URL, postData, true);
             Invoke(new MethodInvoker(delegate
             {
-                connectContiue();
+                connectContinue();
             }));
         }
 
