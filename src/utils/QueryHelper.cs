@@ -184,7 +184,7 @@ namespace Mitetia.utils
             builder.Append(loadevent ? PARAM_LOADEVENT + "=" + "1" + "&" : "");
             // The tracking number goes in as is. Only the params_ entries below are URL-encoded.
             builder.Append(PARAM_ID + "=" + number);
-            StringBuilder surfix = new StringBuilder();
+            StringBuilder suffix = new StringBuilder();
             if (params_ != null)
             {
                 for (int i = 0, n = params_.Length; i < n; i++)
@@ -204,18 +204,18 @@ namespace Mitetia.utils
                     // separator.
                     if (i == n - 1)
                     {
-                        surfix.Append(PARAM_PARAM + i + "=" + value);
+                        suffix.Append(PARAM_PARAM + i + "=" + value);
                     }
                     else
                     {
-                        surfix.Append(PARAM_PARAM + i + "=" + value + "&");
+                        suffix.Append(PARAM_PARAM + i + "=" + value + "&");
                     }
                 }
             }
             // The '&' joining the suffix is added only when there is at least one extra parameter.
-            if(surfix.ToString().Length>0)
+            if(suffix.ToString().Length>0)
             {
-                builder.Append("&"+surfix.ToString());
+                builder.Append("&"+suffix.ToString());
             }
             return builder.ToString();
         }
