@@ -9,18 +9,18 @@ namespace Mitetia.utils
         /// The value goes to Thread.Sleep, so it counts milliseconds and blocks the thread that
         /// long. Other platforms do nothing.
         /// </summary>
-        public static void Play(int microSeconds)
+        public static void Play(int milliseconds)
         {
             if (SystemSettings.Platform == WinCEPlatform.PocketPC)
             {
                 Vibrate_PPC.Play();
-                Thread.Sleep(microSeconds);
+                Thread.Sleep(milliseconds);
                 Vibrate_PPC.Stop();
             }
             else if (SystemSettings.Platform == WinCEPlatform.Smartphone)
             {
                 Vibrate_SP.Play();
-                Thread.Sleep(microSeconds);
+                Thread.Sleep(milliseconds);
                 Vibrate_SP.Stop();
             }
         }
