@@ -10,8 +10,7 @@ namespace Mitetia.utils
             // ASCII encoding turns any non-ASCII character into '?' before encoding, so such text
             // does not survive a round trip.
             byte[] toEncodeAsBytes = System.Text.Encoding.ASCII.GetBytes(toEncode);
-            string returnValue = Convert.ToBase64String(toEncodeAsBytes);
-            return returnValue;
+            return Convert.ToBase64String(toEncodeAsBytes);
         }
 
         /// <summary>  
@@ -24,23 +23,19 @@ namespace Mitetia.utils
             //加密字符串转成byte  
             byte[] encodedDataAsBytes = Convert.FromBase64String(encodedData);
             // Decoded bytes above 127 come back as '?'.
-            string returnValue = System.Text.Encoding.ASCII.GetString(encodedDataAsBytes, 0, encodedDataAsBytes.Length);
-            return returnValue;
+            return System.Text.Encoding.ASCII.GetString(encodedDataAsBytes, 0, encodedDataAsBytes.Length);
         }
 
         public static string Encoder(byte[] toEncodeAsBytes)
         {
-            string returnValue = Convert.ToBase64String(toEncodeAsBytes);
-            return returnValue;
+            return Convert.ToBase64String(toEncodeAsBytes);
         }
 
         public static string Encoder(string toEncode)
         {
             byte[] toEncodeAsBytes
                   = System.Text.Encoding.UTF8.GetBytes(toEncode);
-            string returnValue
-                  = System.Convert.ToBase64String(toEncodeAsBytes);
-            return returnValue;
+            return System.Convert.ToBase64String(toEncodeAsBytes);
         }
 
 
@@ -65,15 +60,13 @@ namespace Mitetia.utils
             int charCount = utf8Decode.GetCharCount(encodedDataAsBytes, 0, encodedDataAsBytes.Length);
             char[] decodeChar = new char[charCount];
             utf8Decode.GetChars(encodedDataAsBytes, 0, encodedDataAsBytes.Length, decodeChar, 0);
-            string result = new String(decodeChar);
-            return result;
+            return new String(decodeChar);
         }
 
         public static byte[] DecoderBytes(string encodedData)
         {
             // Unlike Decoder, there is no null or empty guard here.
-            byte[] encodedDataAsBytes = System.Convert.FromBase64String(encodedData);
-            return encodedDataAsBytes;
+            return System.Convert.FromBase64String(encodedData);
         }
     }
 }

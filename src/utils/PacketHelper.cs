@@ -160,9 +160,7 @@ namespace Mitetia.utils
             // "&" is escaped before the entity replacements, so the "&" inside "&lt;" and the
             // others is not escaped again. "+" goes first as "%2B", and its "%" is left alone by
             // the later steps.
-            string str = message.Replace("+", "%2B").Replace("&", "&amp;").Replace("\"", "&quot;").Replace("'", "&apos;").Replace("<", "&lt;").Replace(">", "&gt;");
-
-            return str;
+            return message.Replace("+", "%2B").Replace("&", "&amp;").Replace("\"", "&quot;").Replace("'", "&apos;").Replace("<", "&lt;").Replace(">", "&gt;");
         }
 
         public static Packet[] getPacketList(int limit, int sort)

@@ -13,8 +13,7 @@ namespace Mitetia.utils
         private static MemoryStream StringToMemoryStream(string s)
         {
             byte[] byteArray = Encoding.UTF8.GetBytes(s);
-            MemoryStream ms = new MemoryStream(byteArray);
-            return ms;
+            return new MemoryStream(byteArray);
         }
         #endregion
 
@@ -23,8 +22,7 @@ namespace Mitetia.utils
         {
             byte[] byteArray = ms.ToArray();
             UTF8Encoding enc = new UTF8Encoding();
-            String str = enc.GetString(byteArray, 0, byteArray.Length);
-            return str;
+            return enc.GetString(byteArray, 0, byteArray.Length);
         }
         #endregion
 
