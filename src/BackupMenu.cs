@@ -167,7 +167,7 @@ namespace Mitetia
                 {
                     if (back != null)
                     {
-                        if (back.Code == 108)
+                        if (back.Code == Status.BackUpSucc)
                         {
                             // Shadows the rawdata field that holds the request body.
                             string rawdata = back.Rawdata;
@@ -193,19 +193,19 @@ namespace Mitetia
                             }
 
                         }
-                        else if (back.Code == 109)
+                        else if (back.Code == Status.BackUpFail)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_backup_fail_restore"));
                         }
-                        else if (back.Code == 110)
+                        else if (back.Code == Status.AuthFail)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_backup_failauth"));
                         }
-                        else if (back.Code == 111)
+                        else if (back.Code == Status.BackUpNoData)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_backup_restore_nodata"));
                         }
-                        else if (back.Code == 107)
+                        else if (back.Code == Status.InvalidApikey)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_status_InvalidApiKey"));
                         }
@@ -223,20 +223,20 @@ namespace Mitetia
                 {
                     if (back != null)
                     {
-                        if (back.Code == 108)
+                        if (back.Code == Status.BackUpSucc)
                         {
                             utils.AlertFactory.createInfoAlert(utils.Locale.get("message_backup_succ_upload"));
                             this.Close();
                         }
-                        else if (back.Code == 109)
+                        else if (back.Code == Status.BackUpFail)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_backup_fail_upload"));
                         }
-                        else if (back.Code == 110)
+                        else if (back.Code == Status.AuthFail)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_backup_failauth"));
                         }
-                        else if (back.Code == 107)
+                        else if (back.Code == Status.InvalidApikey)
                         {
                             utils.AlertFactory.createErrorAlert(utils.Locale.get("message_status_InvalidApiKey"));
                         }

@@ -475,7 +475,7 @@ namespace Mitetia
 
             // Packets with status 204 are skipped. Carriers that need a captcha are also skipped,
             // with a notice, because a batch run cannot ask the user for each code.
-            if (packets[pointer].Status != 204 && !Company.needValidate(packets[pointer].Company))
+            if (packets[pointer].Status != Status.Received && !Company.needValidate(packets[pointer].Company))
             {
                 int area = Area.lan();
                 // The request is tagged with synPointer, which is the same value as pointer on
@@ -492,7 +492,7 @@ namespace Mitetia
                 m_worker.RunWorkerAsync();
                 return;
             }
-            else if (packets[pointer].Status != 204 && Company.needValidate(packets[pointer].Company))
+            else if (packets[pointer].Status != Status.Received && Company.needValidate(packets[pointer].Company))
             {
                 string number = packets[synPointer].Note;
                 AlertFactory.createInfoAlert(Mitetia.utils.Locale.get("message_packetlist_updateallskipcapatcha", new String[] { number }), 1500);
@@ -659,7 +659,7 @@ namespace Mitetia
                     for (int i = 0, c = tempPackets.Length; i < c; i++)
                     {
                         int parseStatus = tempPackets[i].Status;
-                        if (parseStatus == 302)
+                        if (parseStatus == Status.CompanyCaptchaFail)
                         {
                             AlertFactory.createErrorAlert(Mitetia.utils.Locale.get("message_status_CaptchaFail"));
                             continue;

@@ -100,7 +100,7 @@ namespace Mitetia
 				if(validation!=null){
 	 				// 300 is Status.CompanyCaptchaSucc, and Image holds a base64 bitmap. Other
 	 				// codes, such as 302, show no alert and leave the image as it was.
-	 				if(validation.Code == 300){
+	 				if(validation.Code == Mitetia.data.Status.CompanyCaptchaSucc){
 						code.Text = "";
 	 					byte[] bitmapArray = Mitetia.utils.Base64.DecoderBytes(validation.Image);
 						System.Drawing.Bitmap bitmap = new Bitmap(new System.IO.MemoryStream(bitmapArray));
