@@ -117,7 +117,7 @@ namespace Mitetia
             // reordering items changes what existing saved packets select.
             switch (company)
             {
-                case 0://Apple : hint_compile_number
+                case data.Company.AppleStore://Apple : hint_compile_number
                     this.hintNumber = Locale.get("hint_compile_number_apple");
                     this.hintTxtp0 = Locale.get("hint_compile_p0_apple_zip");
                     this.radiop0.Items.Add(Locale.get("hint_compile_p0_apple_zip"));
@@ -143,20 +143,20 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.txtp0);
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 1://Dhl : hint_compile_number
-                case 9:
-                case 14:
-                case 38:
-                case 90:
-                case 72:
-                case 49:
-                case 73:
-                case 37:
-                case 128:
-                case 127:
-                case 125:
-                case 124:
-                case 107:
+                case data.Company.DHL://Dhl : hint_compile_number
+                case data.Company.DHL_USA:
+                case data.Company.DHL_CHINA:
+                case data.Company.DHL_HONGKONG:
+                case data.Company.DHL_Japan:
+                case data.Company.DHL_NETHERLAND:
+                case data.Company.DHL_Norway:
+                case data.Company.DHL_RUSSIA:
+                case data.Company.DHL_TAIWAN:
+                case data.Company.DHL_Canada:
+                case data.Company.DHL_Portuguese:
+                case data.Company.DHL_Spain:
+                case data.Company.DHL_Italy:
+                case data.Company.DHL_France:
                     this.hintNumber = Locale.get("hint_compile_number_dhl");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_dhl"));
                     // This group only ever stores "0" or "1", so any value other than "1" falls
@@ -170,7 +170,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 50://Dhl swiss
+                case data.Company.DHL_SWISS://Dhl swiss
                     this.hintNumber = Locale.get("hint_compile_number_dhl");
                     // Items 0 and 1 share the same suffix and differ only in prefix. The handler
                     // at the matching company rebuilds hintNumber with the same concatenation.
@@ -186,19 +186,19 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 10://Dhl global mail
+                case data.Company.DHL_GLOBALMAIL://Dhl global mail
                     this.hintNumber = Locale.get("hint_compile_number_dhlglobalmail");
                     break;
-                case 2://Dpd
+                case data.Company.DPD://Dpd
                     this.hintNumber = Locale.get("hint_compile_number_dpd");
                     break;
-                case 3://Fedex
+                case data.Company.Fedex://Fedex
                     this.hintNumber = Locale.get("hint_compile_number_fedex");
                     break;
-                case 4://Gls
+                case data.Company.GLS://Gls
                     this.hintNumber = Locale.get("hint_compile_number_gls");
                     break; 
-                case 5://Tnt
+                case data.Company.TNT://Tnt
                     this.hintNumber = Locale.get("hint_compile_number_tnt");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tnt"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tnt_ref")); radiop0.SelectedIndex = 0;
@@ -209,7 +209,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 6://Ups
+                case data.Company.UPS://Ups
                     this.hintNumber = Locale.get("hint_compile_number_ups");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ups"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ref")); 
@@ -222,10 +222,10 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 11://Usps
+                case data.Company.USPS://Usps
                     this.hintNumber = Locale.get("hint_compile_number_usps");
                     break;
-                case 35://Ems : p0:hint_compile_number_ems_0
+                case data.Company.EMSChina://Ems : p0:hint_compile_number_ems_0
                     checkp0.Text = Locale.get("hint_compile_number_ems_0");
                     // A missing Params array leaves the check box at its designer state, which is
                     // unchecked.
@@ -243,7 +243,7 @@ namespace Mitetia
                     checkp0.Visible = true; 
                     this.panelAppend.Controls.Add(this.checkp0);
                     break; 
-                case 7://Hermes
+                case data.Company.HERMES://Hermes
                     this.hintNumber = Locale.get("hint_compile_number_hermes");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_hermes"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_hermes_receipt"));
@@ -255,7 +255,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break; 
-                case 8://Deutsche Post
+                case data.Company.DeutschePost://Deutsche Post
                     this.hintNumber = Locale.get("hint_compile_number_deutschepost");
                     // The date is stored as ddMMyyyy, for example 05032015 for 5 March 2015. An
                     // empty entry falls back to the current date.
@@ -272,7 +272,7 @@ namespace Mitetia
                     datep0.Visible = true;
                     this.panelAppend.Controls.Add(this.datep0);
                     break;
-                case 58://jiayi
+                case data.Company.JIAYI://jiayi
                     this.hintNumber = Locale.get("hint_compile_number_jiayi");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_jiayi"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_jiayi_refer"));
@@ -284,7 +284,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break; 
-                case 65://Tntpost : p0:: hint_compile_number_tntpost_barcode, hint_compile_number_tntpost_zipcode
+                case data.Company.TNT_Post://Tntpost : p0:: hint_compile_number_tntpost_barcode, hint_compile_number_tntpost_zipcode
                     this.hintNumber = Locale.get("hint_compile_number_tntpost_barcode");
                     this.hintTxtp0 = Locale.get("hint_compile_number_tntpost_zipcode");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tntpost_national"));
@@ -302,7 +302,7 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.txtp0);
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 76://Tjoin
+                case data.Company.TJoin://Tjoin
                     this.hintNumber = Locale.get("hint_compile_number_tjoin");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tjoin"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tjoin_refer"));
@@ -314,7 +314,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break; 
-                case 77://Tcat : hint_compile_number
+                case data.Company.TCat://Tcat : hint_compile_number
                     this.hintNumber = Locale.get("hint_compile_number_tcat");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tcat"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tcat_int"));  radiop0.SelectedIndex = 0;
@@ -325,7 +325,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 79://Posttw : hint_compile_number
+                case data.Company.Post_TW://Posttw : hint_compile_number
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_posttw_0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_posttw_1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_posttw_2"));
@@ -345,7 +345,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 92://Korea Post : hint_compile_number
+                case data.Company.KoreaPost://Korea Post : hint_compile_number
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_postkorea_0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_postkorea_1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_postkorea_2"));
@@ -360,7 +360,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 101://Tollpost : hint_compile_number
+                case data.Company.TollPost://Tollpost : hint_compile_number
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tollpost_0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tollpost_1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_tollpost_2"));
@@ -379,7 +379,7 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
                 // Params[0] holds the typed text itself, not an option index.
-                case 109://Bangladesh : p0: hint_compile_number_cqhy
+                case data.Company.CQHY://Bangladesh : p0: hint_compile_number_cqhy
                     this.hintTxtp0 = Locale.get("hint_compile_number_cqhy");
                     if (arr.Length > 0)
                     {
@@ -388,7 +388,7 @@ namespace Mitetia
                     txtp0.Visible = true;
                     this.panelAppend.Controls.Add(this.txtp0);
                     break;
-                case 111://UCF : hint_compile_number
+                case data.Company.UCF://UCF : hint_compile_number
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ucf0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ucf1"));
                     radiop0.SelectedIndex = 0;
@@ -401,7 +401,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 112://CF Express
+                case data.Company.CFExpress://CF Express
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_cfexpress0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_cfexpress1"));
                     radiop0.SelectedIndex = 0;
@@ -414,7 +414,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 113://Lithuania Post
+                case data.Company.PostLithuania://Lithuania Post
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostLithuania0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostLithuania1"));
                     radiop0.SelectedIndex = 0;
@@ -427,7 +427,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 114://Gati
+                case data.Company.Gati://Gati
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_Gati0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_Gati1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_Gati2"));
@@ -443,7 +443,7 @@ namespace Mitetia
 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 116://Singpost
+                case data.Company.SingaPost://Singpost
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_SingaPost0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_SingaPost1"));
                     radiop0.SelectedIndex = 0;
@@ -457,10 +457,10 @@ namespace Mitetia
                     break;
                 // Only the txtp0 hint is set here. The text box is not shown, and savePacket has
                 // no case for 120.
-                case 120://Ezship
+                case data.Company.EZShip://Ezship
                     this.hintTxtp0 = Locale.get("hint_compile_number_ezship"); 
                     break;
-                case 119://date : hint_compile_number
+                case data.Company.SEUR://date : hint_compile_number
                     this.hintNumber = Locale.get("hint_compile_number_deutschepost");
                     if (arr.Length > 0 && !arr[0].Equals(""))
                     {
@@ -473,9 +473,9 @@ namespace Mitetia
                     datep0.Visible = true;
                     this.panelAppend.Controls.Add(this.datep0);
                     break; 
-                case 129:
-                case 138:
-                case 155:
+                case data.Company.Purolator:
+                case data.Company.UKMail:
+                case data.Company.TransGroup:
                     this.hintNumber = Locale.get("hint_compile_number");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ref")); radiop0.SelectedIndex = 0;
@@ -487,7 +487,7 @@ namespace Mitetia
                     this.radiop0.Visible = true; 
                     this.panelAppend.Controls.Add(this.radiop0);
                     break; 
-                case 134://Italy Post 
+                case data.Company.PostItaly://Italy Post 
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ItalyPost0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ItalyPost1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ItalyPost2"));
@@ -531,7 +531,7 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.radiop0);
                     this.panelAppend.Controls.Add(this.datep0);
                     break;
-                case 195://Belarus Post 
+                case data.Company.PostBelarus://Belarus Post 
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostBelarus0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostBelarus1"));
                     radiop0.SelectedIndex = 0;
@@ -544,7 +544,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 139://Belgium Nts 
+                case data.Company.PostBelgium://Belgium Nts 
                     this.radiop0.Items.Add(Locale.get("hint_compile_number")); 
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_ref"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostBelgium2")); radiop0.SelectedIndex = 0;
@@ -556,7 +556,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;  
-                case 142://Canpar 
+                case data.Company.CanPar://Canpar 
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_CanPar0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_CanPar1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_CanPar2"));
@@ -577,8 +577,8 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.txtp0);
                     break;
                 // 151 and 171 both keep a single postcode text in Params[0].
-                case 151://Tntpost.cn : p0::  hint_compile_number_tntpost_zipcode 
-                case 171:
+                case data.Company.APCOvernight://Tntpost.cn : p0::  hint_compile_number_tntpost_zipcode 
+                case data.Company.Yodel:
                     this.hintTxtp0 = Locale.get("hint_compile_number_tntpost_zipcode");
                     if (arr.Length > 0)
                     {
@@ -587,7 +587,7 @@ namespace Mitetia
                     txtp0.Visible = true;
                     this.panelAppend.Controls.Add(this.txtp0);
                     break;
-                case 154://Estes 
+                case data.Company.Estes://Estes 
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_Estes0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_Estes1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_Estes2"));
@@ -603,7 +603,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;  
-                case 160://Pilot 
+                case data.Company.Ensenda://Pilot 
                     this.hintNumber =Locale.get("hint_compile_number");
                     this.hintTxtp0 = Locale.get("hint_compile_number_tntpost_zipcode");
                     this.radiop0.Items.Add(Locale.get("hint_compile_number"));
@@ -622,7 +622,7 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.radiop0);
                     this.panelAppend.Controls.Add(this.txtp0);
                     break; 
-                case 168://Bartolini 
+                case data.Company.Bartolini://Bartolini 
                     this.hintNumber =Locale.get("hint_compile_number_bartolini0");
                     this.hintTxtp0 = "";
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_bartolini0"));
@@ -656,7 +656,7 @@ namespace Mitetia
                     // txtp0 is always added but stays hidden unless item 1 or 2 was loaded.
                     this.panelAppend.Controls.Add(this.txtp0);
                     break;
-                case 71://Canada Post
+                case data.Company.CanadaPost://Canada Post
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_canadapost_0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_canadapost_1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_canadapost_2"));
@@ -670,7 +670,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 183://Indonesia
+                case data.Company.PostIndonesia://Indonesia
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostIndonesia0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostIndonesia1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostIndonesia2"));
@@ -685,7 +685,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 187://Qatar
+                case data.Company.PostQatar://Qatar
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostQatar0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostQatar1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostQatar2"));
@@ -700,7 +700,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 172://Kerry eas
+                case data.Company.KerryEas://Kerry eas
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_KerryEas0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_KerryEas1"));
 
@@ -713,7 +713,7 @@ namespace Mitetia
                     this.radiop0.Visible = true;
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
-                case 189://Ghana
+                case data.Company.PostGhana://Ghana
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostGhana0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostGhana1")); 
 
@@ -727,7 +727,7 @@ namespace Mitetia
                     this.panelAppend.Controls.Add(this.radiop0);
                     break;
 
-                case 191://Peru
+                case data.Company.PostPeru://Peru
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostPeru0"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostPeru1"));
                     this.radiop0.Items.Add(Locale.get("hint_compile_number_PostPeru2")); 
@@ -784,7 +784,7 @@ namespace Mitetia
  
             switch (this.packet.Company)
             {
-                case 0://Apple
+                case data.Company.AppleStore://Apple
                     // Apple needs both the option ("0" postcode, "1" e-mail) and non-empty text.
                     arr = new string[2];
                     if (this.radiop0.SelectedIndex == 0)
@@ -802,20 +802,20 @@ namespace Mitetia
                         return;
                     }
                     break;
-                case 1://Dhl
-                case 9:
-                case 14:
-                case 38:
-                case 90:
-                case 72:
-                case 49:
-                case 73:
-                case 37:
-                case 128:
-                case 127:
-                case 125:
-                case 124:
-                case 107:
+                case data.Company.DHL://Dhl
+                case data.Company.DHL_USA:
+                case data.Company.DHL_CHINA:
+                case data.Company.DHL_HONGKONG:
+                case data.Company.DHL_Japan:
+                case data.Company.DHL_NETHERLAND:
+                case data.Company.DHL_Norway:
+                case data.Company.DHL_RUSSIA:
+                case data.Company.DHL_TAIWAN:
+                case data.Company.DHL_Canada:
+                case data.Company.DHL_Portuguese:
+                case data.Company.DHL_Spain:
+                case data.Company.DHL_Italy:
+                case data.Company.DHL_France:
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -826,7 +826,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break;
-                case 6://Ups
+                case data.Company.UPS://Ups
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -837,7 +837,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break;
-                case 5://Tnt
+                case data.Company.TNT://Tnt
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -848,7 +848,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break;
-                case 7://Hermes
+                case data.Company.HERMES://Hermes
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -859,7 +859,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break;
-                case 8://Deutsche Post
+                case data.Company.DeutschePost://Deutsche Post
                     arr = new string[1];
                     // Same ddMMyyyy pattern that switchCompany parses.
                     arr[0] = this.datep0.Value.ToString("ddMMyyyy");
@@ -869,7 +869,7 @@ namespace Mitetia
                         return;
                     }
                     break;
-                case 35://Ems
+                case data.Company.EMSChina://Ems
                     arr = new string[1];
                     if (this.checkp0.Checked)
                     {
@@ -880,12 +880,12 @@ namespace Mitetia
                         arr[0] = "0";
                     }
                     break;
-                case 50://Dhl swiss
+                case data.Company.DHL_SWISS://Dhl swiss
                     arr = new string[1];
                     // The raw index 0 to 3 is stored here.
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 58://jiayi
+                case data.Company.JIAYI://jiayi
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -896,7 +896,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break;
-                case 65://Tntpost
+                case data.Company.TNT_Post://Tntpost
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     arr[1] = p0.Trim();
@@ -909,11 +909,11 @@ namespace Mitetia
                     }
                    
                     break;
-                case 71://Canada Post
+                case data.Company.CanadaPost://Canada Post
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 76://Tjoin
+                case data.Company.TJoin://Tjoin
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -924,7 +924,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break; 
-                case 77://Tcat
+                case data.Company.TCat://Tcat
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -935,19 +935,19 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break; 
-                case 79://Posttw
+                case data.Company.Post_TW://Posttw
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 92://Korea Post
+                case data.Company.KoreaPost://Korea Post
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 101://Tollpost
+                case data.Company.TollPost://Tollpost
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 109://Bangladesh
+                case data.Company.CQHY://Bangladesh
                     arr = new string[1];
                     arr[0] = p0.Trim();
                     if (arr[0].Length == 0)
@@ -957,27 +957,27 @@ namespace Mitetia
                     }
                    
                     break;
-                case 111://UCF
+                case data.Company.UCF://UCF
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;  
-                case 112://CF Express
+                case data.Company.CFExpress://CF Express
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 113://Lithuania Post
+                case data.Company.PostLithuania://Lithuania Post
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 114://Gati
+                case data.Company.Gati://Gati
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 116://Singpost
+                case data.Company.SingaPost://Singpost
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 119://date
+                case data.Company.SEUR://date
                     arr = new string[1];
                     arr[0] = this.datep0.Value.ToString("ddMMyyyy");
                     if (arr[0].Length == 0)
@@ -986,9 +986,9 @@ namespace Mitetia
                         return;
                     }
                     break;
-                case 129:
-                case 138:
-                case 155:
+                case data.Company.Purolator:
+                case data.Company.UKMail:
+                case data.Company.TransGroup:
                     arr = new string[1];
                     if (this.radiop0.SelectedIndex == 0)
                     {
@@ -999,7 +999,7 @@ namespace Mitetia
                         arr[0] = "1";
                     }
                     break;
-                case 134://Italy Post
+                case data.Company.PostItaly://Italy Post
                     // Options 0 to 4 store index and date; options 5 and above store only the
                     // index, so Params has length 1.
                     if (this.radiop0.SelectedIndex < 5)
@@ -1019,14 +1019,14 @@ namespace Mitetia
                         arr[0] = this.radiop0.SelectedIndex.ToString();
                     }
                     break;
-                case 142://Canpar
+                case data.Company.CanPar://Canpar
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     // Unlike the Apple and Tntpost cases, this text is stored untrimmed and may be
                     // empty.
                     arr[1] = p0;
                     break;
-                case 151://Tntpost.cn
+                case data.Company.APCOvernight://Tntpost.cn
                     arr = new string[1];
                     arr[0] = p0;
                     if (arr[0].Length == 0)
@@ -1035,23 +1035,23 @@ namespace Mitetia
                         return;
                     }
                     break;
-                case 154:
-                case 139:
-                case 172://Kerry
+                case data.Company.Estes:
+                case data.Company.PostBelgium:
+                case data.Company.KerryEas://Kerry
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 160://Pilot
+                case data.Company.Ensenda://Pilot
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     arr[1] = p0;
                     break;
-                case 168://Bartolini
+                case data.Company.Bartolini://Bartolini
                     arr = new string[2];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     arr[1] = p0;
                     break; 
-                case 171://Bhutan
+                case data.Company.Yodel://Bhutan
                     arr = new string[1];
                     arr[0] = p0;
                     if (arr[0].Length == 0)
@@ -1060,23 +1060,23 @@ namespace Mitetia
                         return;
                     }
                     break;
-                case 183://Indonesia
+                case data.Company.PostIndonesia://Indonesia
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 187://Qatar
+                case data.Company.PostQatar://Qatar
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 189://Ghana
+                case data.Company.PostGhana://Ghana
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 191://Peru
+                case data.Company.PostPeru://Peru
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
-                case 195://Belarus
+                case data.Company.PostBelarus://Belarus
                     arr = new string[1];
                     arr[0] = this.radiop0.SelectedIndex.ToString();
                     break;
@@ -1123,7 +1123,7 @@ namespace Mitetia
         /// </summary>
         private void radiop0_SelectedValueChanged(object sender, EventArgs e)
         {
-            if (this.packet.Company == 0)
+            if (this.packet.Company == data.Company.AppleStore)
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1141,7 +1141,7 @@ namespace Mitetia
                     this.txtp0.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 5)//tnt
+            else if (this.packet.Company == data.Company.TNT)//tnt
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1157,7 +1157,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 7)//Hermes
+            else if (this.packet.Company == data.Company.HERMES)//Hermes
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1173,7 +1173,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 58)//jiayi
+            else if (this.packet.Company == data.Company.JIAYI)//jiayi
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1189,7 +1189,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 76)//Tjoin
+            else if (this.packet.Company == data.Company.TJoin)//Tjoin
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1205,7 +1205,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 77)//Tcat
+            else if (this.packet.Company == data.Company.TCat)//Tcat
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1221,7 +1221,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 6)//UPS
+            else if (this.packet.Company == data.Company.UPS)//UPS
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1237,21 +1237,21 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 9
-                || this.packet.Company == 14
-                || this.packet.Company == 38
-                || this.packet.Company == 90
-                || this.packet.Company == 72
-                || this.packet.Company == 49
-                || this.packet.Company == 73
-                || this.packet.Company == 37
+            else if (this.packet.Company == data.Company.DHL_USA
+                || this.packet.Company == data.Company.DHL_CHINA
+                || this.packet.Company == data.Company.DHL_HONGKONG
+                || this.packet.Company == data.Company.DHL_Japan
+                || this.packet.Company == data.Company.DHL_NETHERLAND
+                || this.packet.Company == data.Company.DHL_Norway
+                || this.packet.Company == data.Company.DHL_RUSSIA
+                || this.packet.Company == data.Company.DHL_TAIWAN
 
-                || this.packet.Company == 128
-                || this.packet.Company == 127
-                || this.packet.Company == 125
-                || this.packet.Company == 124
-                || this.packet.Company == 107
-                || this.packet.Company == 1)
+                || this.packet.Company == data.Company.DHL_Canada
+                || this.packet.Company == data.Company.DHL_Portuguese
+                || this.packet.Company == data.Company.DHL_Spain
+                || this.packet.Company == data.Company.DHL_Italy
+                || this.packet.Company == data.Company.DHL_France
+                || this.packet.Company == data.Company.DHL)
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1267,7 +1267,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 50)//Dhl swiss
+            else if (this.packet.Company == data.Company.DHL_SWISS)//Dhl swiss
             {
                 // Mirrors the item texts built in switchCompany for company 50. An index outside 0
                 // to 3 leaves hintNumber unchanged.
@@ -1294,7 +1294,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 71)//Canada Post
+            else if (this.packet.Company == data.Company.CanadaPost)//Canada Post
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1315,7 +1315,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
              }
-            else if (this.packet.Company == 92)//Korea Post
+            else if (this.packet.Company == data.Company.KoreaPost)//Korea Post
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1335,7 +1335,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 79)//Posttw
+            else if (this.packet.Company == data.Company.Post_TW)//Posttw
             {
                 int type = this.radiop0.SelectedIndex;
                 switch (type)
@@ -1370,7 +1370,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 101)//Tollpost
+            else if (this.packet.Company == data.Company.TollPost)//Tollpost
             {
                 int type = this.radiop0.SelectedIndex;
                 switch (type)
@@ -1405,7 +1405,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 111)//UCF
+            else if (this.packet.Company == data.Company.UCF)//UCF
             {
                 int type = this.radiop0.SelectedIndex;
                 switch (type)
@@ -1424,7 +1424,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 112)//CF Express
+            else if (this.packet.Company == data.Company.CFExpress)//CF Express
             {
                 int type = this.radiop0.SelectedIndex;
                 switch (type)
@@ -1443,7 +1443,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 114)//Gati
+            else if (this.packet.Company == data.Company.Gati)//Gati
             {
                 int type = this.radiop0.SelectedIndex;
                 switch (type)
@@ -1471,9 +1471,9 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 129
-                || this.packet.Company == 138
-                || this.packet.Company == 155)
+            else if (this.packet.Company == data.Company.Purolator
+                || this.packet.Company == data.Company.UKMail
+                || this.packet.Company == data.Company.TransGroup)
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1489,7 +1489,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 134)//Italy Post
+            else if (this.packet.Company == data.Company.PostItaly)//Italy Post
             {
                 // Only the date picker's visibility changes; the number hint stays as it was.
                 if (this.radiop0.SelectedIndex < 5)
@@ -1501,7 +1501,7 @@ namespace Mitetia
                     this.datep0.Visible = false;
                 }
             }
-            else if (this.packet.Company == 142)//Canpar
+            else if (this.packet.Company == data.Company.CanPar)//Canpar
             {
                 // Canpar changes both hints. Options 0 and 1 ask for a tracking number, and
                 // options 2 and 3 ask for a reference.
@@ -1536,7 +1536,7 @@ namespace Mitetia
                     this.txtp0.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 160)//Pilot
+            else if (this.packet.Company == data.Company.Ensenda)//Pilot
             {
                 if (this.radiop0.SelectedIndex == 0)
                 {
@@ -1552,7 +1552,7 @@ namespace Mitetia
                     this.number.ForeColor = System.Drawing.SystemColors.GrayText;
                 }
             }
-            else if (this.packet.Company == 168)//Bartolini
+            else if (this.packet.Company == data.Company.Bartolini)//Bartolini
             {
                 // The visibility rule must match the one switchCompany applies when loading, so a
                 // reopened packet looks the same.
