@@ -445,7 +445,7 @@ namespace Mitetia
 
         /// <summary>
         /// Batch refresh that walks packets from the last index down to 0, one request at a time.
-        /// Each successful reply calls back in through connectContiue with synPointer decremented.
+        /// Each successful reply calls back in through connectContinue with synPointer decremented.
         /// A negative pointer ends the walk and closes the loading dialog.
         /// </summary>
         public void synchronize(Packet[] packets, int pointer) {
@@ -623,7 +623,7 @@ namespace Mitetia
         /// Batch counterpart of connect. Only a successful reply advances the walk to the next
         /// index. On a null reply the walk stops and only the loading dialog is closed.
         /// </summary>
-        private void connectContiue()
+        private void connectContinue()
         {
             byte[] content = ConnectionManager.Get(QueryHelper.URL, postData, true);
             if (content != null)
@@ -950,7 +950,7 @@ namespace Mitetia
             this.Invoke(new MethodInvoker(
                 delegate()
                 {
-                    connectContiue();
+                    connectContinue();
                 }
             ));
         }
