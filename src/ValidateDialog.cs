@@ -104,7 +104,7 @@ namespace Mitetia
 						code.Text = "";
 	 					byte[] bitmapArray = Mitetia.utils.Base64.DecoderBytes(validation.Image);
 						System.Drawing.Bitmap bitmap = new Bitmap(new System.IO.MemoryStream(bitmapArray));
-						resizeCapatcha(bitmap.Width, bitmap.Height);
+						resizeCaptcha(bitmap.Width, bitmap.Height);
 						if(captcha.BackgroundImage != null){
 							captcha.BackgroundImage.Dispose();
 						}
@@ -128,7 +128,7 @@ namespace Mitetia
 		/// Keeps the aspect ratio at a width of 120. For example, 200x100 gives a height of 60. A
 		/// width of zero throws DivideByZeroException.
 		/// </summary>
-		private void resizeCapatcha(int orgwidth, int orgheight){
+		private void resizeCaptcha(int orgwidth, int orgheight){
 			int maxwidth = 120;
 			int height = maxwidth*orgheight/orgwidth;
 		}
