@@ -65,7 +65,7 @@ namespace Mitetia
         {
             UI.dialoglogin = null;
             UI.dialoglogin = new DialogLogin();
-            UI.dialoglogin.initialize((int)BackupMenu.FLAG_BACKUP_UPLOAD);
+            UI.dialoglogin.initialize(BackupMenu.FLAG_BACKUP_UPLOAD);
             UI.dialoglogin.Owner = this;
             UI.dialoglogin.Show();
         }
@@ -74,7 +74,7 @@ namespace Mitetia
         {
             UI.dialoglogin = null;
             UI.dialoglogin = new DialogLogin();
-            UI.dialoglogin.initialize((int)BackupMenu.FLAG_BACKUP_RESTORE);
+            UI.dialoglogin.initialize(BackupMenu.FLAG_BACKUP_RESTORE);
             UI.dialoglogin.Owner = this;
             UI.dialoglogin.Show();
         }

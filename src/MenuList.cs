@@ -76,8 +76,7 @@ namespace Mitetia
         }
         private void list_ItemClick(object sender, int SelectedIndex)
         {
-            int index = SelectedIndex;
-            switch (index)
+            switch (SelectedIndex)
             {
                 case 0:
                     {

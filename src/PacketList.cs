@@ -388,8 +388,7 @@ namespace Mitetia
             this.fillList(false);
             if (Config.getInstance().Auto_update)
             {
-                TimeEventHelper _time = new TimeEventHelper();
-                _time.startSyn(this);
+                new TimeEventHelper().startSyn(this);
             }
 
             adv();

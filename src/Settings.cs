@@ -603,12 +603,10 @@ namespace Mitetia
             ConfigHelper.updateConfig(Config.getInstance());
             if (this.auto_update.Checked)
             {
-                TimeEventHelper current = new TimeEventHelper();
-                current.startSyn(this.main);
+                new TimeEventHelper().startSyn(this.main);
                 return;
             }
-            TimeEventHelper current2 = new TimeEventHelper();
-            current2.stopSyn(this.main);
+            new TimeEventHelper().stopSyn(this.main);
         }
         private void updateinterval_Click(object sender, EventArgs e)
         {
@@ -656,8 +654,7 @@ namespace Mitetia
             // later does not write the current checkbox value.
             if (this.auto)
             {
-                bool flag = this.updatevibrate.Checked;
-                Config.getInstance().Auto_update_vibrate = flag;
+                Config.getInstance().Auto_update_vibrate = this.updatevibrate.Checked;
                 ConfigHelper.updateConfig(Config.getInstance());
             }
         }
@@ -665,8 +662,7 @@ namespace Mitetia
         {
             if (this.auto)
             {
-                bool flag = this.updatenoti.Checked;
-                Config.getInstance().Auto_update_shownoti = flag;
+                Config.getInstance().Auto_update_shownoti = this.updatenoti.Checked;
                 ConfigHelper.updateConfig(Config.getInstance());
             }
         }
