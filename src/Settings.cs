@@ -634,13 +634,13 @@ namespace Mitetia
         {
             if (this.auto)
             {
-                OpenFileDialogEx current = new OpenFileDialogEx();
+                OpenFileDialogEx dialog = new OpenFileDialogEx();
                 // Only .wav files are offered. Cancelling the dialog leaves the stored sound
                 // unchanged.
-                current.Filter = "*.wav";
-                if (current.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                dialog.Filter = "*.wav";
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    Config.getInstance().Auto_update_sound = current.FileName;
+                    Config.getInstance().Auto_update_sound = dialog.FileName;
                     ConfigHelper.updateConfig(Config.getInstance());
                     // Refreshes the label from the saved config rather than from the dialog
                     // result.
