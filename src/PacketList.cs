@@ -529,7 +529,7 @@ namespace Mitetia
             aTimer.Enabled = false;
 
             // Captcha carriers go through ValidateDialog, which later calls
-            // synChronizeAfterValidation with the user's code.
+            // synchronizeAfterValidation with the user's code.
             if (Company.needValidate(packet.Company))
             {
                 UI.validate = new ValidateDialog();
@@ -567,7 +567,7 @@ namespace Mitetia
         /// The user's code, the session and P0 to P3 are appended after the packet's own Params, in
         /// that order, before the query is built.
         /// </summary>
-        public void synChronizeAfterValidation(Packet packet, Validation validations, string codefromuser)
+        public void synchronizeAfterValidation(Packet packet, Validation validations, string codefromuser)
         {
             string Sesssion = validations.Sesssion;
             string P0 = validations.P0;

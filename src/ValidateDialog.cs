@@ -177,7 +177,7 @@ namespace Mitetia
 				if(validation!=null){
 					// The cast throws if the Owner was not set to a PacketList.
 					PacketList pl = (PacketList)this.Owner;
-					pl.synChronizeAfterValidation(this.packet, this.validation, code.Text);
+					pl.synchronizeAfterValidation(this.packet, this.validation, code.Text);
 					// OK only closes the dialog, while Back and Cancel also dispose it.
 					this.Close();
 				}else{

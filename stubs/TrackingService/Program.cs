@@ -257,7 +257,7 @@ namespace TrackingService
 
         /// <summary>
         /// A captcha query carries the typed code just before the session id among p0, p1, ...
-        /// (PacketList.synChronizeAfterValidation appends code, session, P0-P3 to the parcel's own
+        /// (PacketList.synchronizeAfterValidation appends code, session, P0-P3 to the parcel's own
         /// parameters). A session is good for one query.
         /// </summary>
         static bool CaptchaPassed(Dictionary<string, string> query)
