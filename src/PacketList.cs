@@ -388,8 +388,7 @@ namespace Mitetia
             this.fillList(false);
             if (Config.getInstance().Auto_update)
             {
-                TimeEventHelper _time = new TimeEventHelper();
-                _time.startSyn(this);
+                new TimeEventHelper().startSyn(this);
             }
 
             adv();
@@ -445,7 +444,7 @@ namespace Mitetia
 
         /// <summary>
         /// Batch refresh that walks packets from the last index down to 0, one request at a time.
-        /// Each successful reply calls back in through connectContiue with synPointer decremented.
+        /// Each successful reply calls back in through connectContinue with synPointer decremented.
         /// A negative pointer ends the walk and closes the loading dialog.
         /// </summary>
         public void synchronize(Packet[] packets, int pointer) {
@@ -475,7 +474,7 @@ namespace Mitetia
 
             // Packets with status 204 are skipped. Carriers that need a captcha are also skipped,
             // with a notice, because a batch run cannot ask the user for each code.
-            if (packets[pointer].Status != 204 && !Company.needValidate(packets[pointer].Company))
+            if (packets[pointer].Status != Status.Received && !Company.needValidate(packets[pointer].Company))
             {
                 int area = Area.lan();
                 // The request is tagged with synPointer, which is the same value as pointer on
@@ -492,7 +491,7 @@ namespace Mitetia
                 m_worker.RunWorkerAsync();
                 return;
             }
-            else if (packets[pointer].Status != 204 && Company.needValidate(packets[pointer].Company))
+            else if (packets[pointer].Status != Status.Received && Company.needValidate(packets[pointer].Company))
             {
                 string number = packets[synPointer].Note;
                 AlertFactory.createInfoAlert(Mitetia.utils.Locale.get("message_packetlist_updateallskipcapatcha", new String[] { number }), 1500);
@@ -530,7 +529,7 @@ namespace Mitetia
             aTimer.Enabled = false;
 
             // Captcha carriers go through ValidateDialog, which later calls
-            // synChronizeAfterValidation with the user's code.
+            // synchronizeAfterValidation with the user's code.
             if (Company.needValidate(packet.Company))
             {
                 UI.validate = new ValidateDialog();
@@ -568,7 +567,7 @@ namespace Mitetia
         /// The user's code, the session and P0 to P3 are appended after the packet's own Params, in
         /// that order, before the query is built.
         /// </summary>
-        public void synChronizeAfterValidation(Packet packet, Validation validations, string codefromuser)
+        public void synchronizeAfterValidation(Packet packet, Validation validations, string codefromuser)
         {
             string Sesssion = validations.Session;
             string P0 = validations.P0;
@@ -623,7 +622,7 @@ namespace Mitetia
         /// Batch counterpart of connect. Only a successful reply advances the walk to the next
         /// index. On a null reply the walk stops and only the loading dialog is closed.
         /// </summary>
-        private void connectContiue()
+        private void connectContinue()
         {
             byte[] content = ConnectionManager.Get(QueryHelper.URL, postData, true);
             if (content != null)
@@ -659,7 +658,7 @@ namespace Mitetia
                     for (int i = 0, c = tempPackets.Length; i < c; i++)
                     {
                         int parseStatus = tempPackets[i].Status;
-                        if (parseStatus == 302)
+                        if (parseStatus == Status.CompanyCaptchaFail)
                         {
                             AlertFactory.createErrorAlert(Mitetia.utils.Locale.get("message_status_CaptchaFail"));
                             continue;
@@ -950,7 +949,7 @@ namespace Mitetia
             this.Invoke(new MethodInvoker(
                 delegate()
                 {
-                    connectContiue();
+                    connectContinue();
                 }
             ));
         }

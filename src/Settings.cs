@@ -603,12 +603,10 @@ namespace Mitetia
             ConfigHelper.updateConfig(Config.getInstance());
             if (this.auto_update.Checked)
             {
-                TimeEventHelper current = new TimeEventHelper();
-                current.startSyn(this.main);
+                new TimeEventHelper().startSyn(this.main);
                 return;
             }
-            TimeEventHelper current2 = new TimeEventHelper();
-            current2.stopSyn(this.main);
+            new TimeEventHelper().stopSyn(this.main);
         }
         private void updateinterval_Click(object sender, EventArgs e)
         {
@@ -636,13 +634,13 @@ namespace Mitetia
         {
             if (this.auto)
             {
-                OpenFileDialogEx current = new OpenFileDialogEx();
+                OpenFileDialogEx dialog = new OpenFileDialogEx();
                 // Only .wav files are offered. Cancelling the dialog leaves the stored sound
                 // unchanged.
-                current.Filter = "*.wav";
-                if (current.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                dialog.Filter = "*.wav";
+                if (dialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    Config.getInstance().Auto_update_sound = current.FileName;
+                    Config.getInstance().Auto_update_sound = dialog.FileName;
                     ConfigHelper.updateConfig(Config.getInstance());
                     // Refreshes the label from the saved config rather than from the dialog
                     // result.
@@ -656,8 +654,7 @@ namespace Mitetia
             // later does not write the current checkbox value.
             if (this.auto)
             {
-                bool flag = this.updatevibrate.Checked;
-                Config.getInstance().Auto_update_vibrate = flag;
+                Config.getInstance().Auto_update_vibrate = this.updatevibrate.Checked;
                 ConfigHelper.updateConfig(Config.getInstance());
             }
         }
@@ -665,8 +662,7 @@ namespace Mitetia
         {
             if (this.auto)
             {
-                bool flag = this.updatenoti.Checked;
-                Config.getInstance().Auto_update_shownoti = flag;
+                Config.getInstance().Auto_update_shownoti = this.updatenoti.Checked;
                 ConfigHelper.updateConfig(Config.getInstance());
             }
         }

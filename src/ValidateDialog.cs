@@ -100,11 +100,11 @@ namespace Mitetia
 				if(validation!=null){
 	 				// 300 is Status.CompanyCaptchaSucc, and Image holds a base64 bitmap. Other
 	 				// codes, such as 302, show no alert and leave the image as it was.
-	 				if(validation.Code == 300){
+	 				if(validation.Code == Mitetia.data.Status.CompanyCaptchaSucc){
 						code.Text = "";
 	 					byte[] bitmapArray = Mitetia.utils.Base64.DecoderBytes(validation.Image);
 						System.Drawing.Bitmap bitmap = new Bitmap(new System.IO.MemoryStream(bitmapArray));
-						resizeCapatcha(bitmap.Width, bitmap.Height);
+						resizeCaptcha(bitmap.Width, bitmap.Height);
 						if(captcha.BackgroundImage != null){
 							captcha.BackgroundImage.Dispose();
 						}
@@ -128,7 +128,7 @@ namespace Mitetia
 		/// Keeps the aspect ratio at a width of 120. For example, 200x100 gives a height of 60. A
 		/// width of zero throws DivideByZeroException.
 		/// </summary>
-		private void resizeCapatcha(int orgwidth, int orgheight){
+		private void resizeCaptcha(int orgwidth, int orgheight){
 			int maxwidth = 120;
 			int height = maxwidth*orgheight/orgwidth;
 		}
@@ -177,7 +177,7 @@ namespace Mitetia
 				if(validation!=null){
 					// The cast throws if the Owner was not set to a PacketList.
 					PacketList pl = (PacketList)this.Owner;
-					pl.synChronizeAfterValidation(this.packet, this.validation, code.Text);
+					pl.synchronizeAfterValidation(this.packet, this.validation, code.Text);
 					// OK only closes the dialog, while Back and Cancel also dispose it.
 					this.Close();
 				}else{
