@@ -569,13 +569,13 @@ namespace Mitetia
         /// </summary>
         public void synchronizeAfterValidation(Packet packet, Validation validations, string codefromuser)
         {
-            string Sesssion = validations.Session;
+            string Session = validations.Session;
             string P0 = validations.P0;
             string P1 = validations.P1;
             string P2 = validations.P2;
             string P3 = validations.P3;
 
-            string[] Params = QueryHelper.append(packet.Params, new string[] { codefromuser, Sesssion, P0, P1, P2, P3 });
+            string[] Params = QueryHelper.append(packet.Params, new string[] { codefromuser, Session, P0, P1, P2, P3 });
             int area = Area.lan();
             postData = QueryHelper.postData(QueryHelper.getParams(area, packet.Company, packet.Number, Params, packet.RsId, packet.LoadEvent, false, 0));
             if (!Config.getInstance().Lowmemory)

@@ -21,7 +21,7 @@ namespace Mitetia.data
 		public const int AuthFail = 110;
 		public const int BackUpNoData = 111;
 		/// <summary>
-		/// 300–302 are captcha outcomes. ValidateDialog tests success against the literal 300.
+		/// 300–302 are captcha outcomes.
 		/// </summary>
 		public const int CompanyCaptchaFail = 302;	
 		public const int CompanyNotFoundCaptcha = 301;

@@ -190,15 +190,15 @@ namespace Mitetia.xml
                 xmldocc.LoadXml(content);
                 XmlNodeList response = xmldocc.GetElementsByTagName("events");
 
-                XmlNode packages = response.Item(0);
+                XmlNode events = response.Item(0);
 
-                XmlNodeList packs = packages.SelectNodes("event");
+                XmlNodeList eventNodes = events.SelectNodes("event");
 
-                int packetCount = packs.Count;
-                for (int j = 0; j < packetCount; j++)
+                int eventCount = eventNodes.Count;
+                for (int j = 0; j < eventCount; j++)
                 {
                     data.Event eve = new data.Event();
-                    XmlNode event2 = packs.Item(j);
+                    XmlNode event2 = eventNodes.Item(j);
 
                     XmlNodeList tags = event2.SelectNodes("datestr");
                     XmlNode tag = tags.Item(0);
@@ -308,22 +308,22 @@ namespace Mitetia.xml
                 xmldocc.LoadXml(content);
                 XmlNodeList response = xmldocc.GetElementsByTagName("backup");
 
-                XmlNode validation = response.Item(0);
+                XmlNode backupNode = response.Item(0);
 
 
-                XmlNodeList tags = validation.SelectNodes("code");
+                XmlNodeList tags = backupNode.SelectNodes("code");
                 XmlNode tag = tags.Item(0);
                 backup.Code = Int32.Parse(tag.InnerText);
 
-                tags = validation.SelectNodes("modified");
+                tags = backupNode.SelectNodes("modified");
                 tag = tags.Item(0);
                 backup.Modified = long.Parse(tag.InnerText);
 
-                tags = validation.SelectNodes("name");
+                tags = backupNode.SelectNodes("name");
                 tag = tags.Item(0);
                 backup.Name = decodeEntities(defilter(tag.InnerText));
 
-                tags = validation.SelectNodes("raw");
+                tags = backupNode.SelectNodes("raw");
                 tag = tags.Item(0);
                 // The raw payload also stays in its masked form; whoever consumes it must call
                 // defilter on it.
