@@ -128,6 +128,7 @@ namespace Mitetia
             label.MinimumSize = new Size(width, 0);
             label.MaximumSize = new Size(width, 0);
             label.Padding = new Padding(0, 2, 0, 2);
+            label.UseMnemonic = false;
             label.Text = text;
             label.Location = new Point(0, top);
             panel.Controls.Add(label);
